@@ -1,0 +1,610 @@
+using UnityEngine;
+using System.Runtime.CompilerServices;
+using System;
+
+/// <summary>
+/// Converts touch buttons, a draggable on-screen wheel and tilt into car inputs. It also reports
+/// collisions and track triggers through ApplicationModel and game_controller.
+/// </summary>
+public class MobileCarController : CarController
+{
+    /// <summary>
+    /// An on-screen button whose alpha switches between the pressed and released values as it is
+    /// touched.
+    /// </summary>
+    [Serializable]
+    public class TouchButton
+    {
+        public GUITexture texture;
+        public float alphaButtonDown = 0.1f;
+        public float alphaButtonReleased = 0.2f;
+    }
+    public TouchButton throttleButton;
+    public TouchButton brakeButton;
+    public TouchButton handbrakeButton;
+    public TouchButton gearUpButton;
+    public TouchButton gearDownButton;
+    public TouchButton left;
+    public TouchButton right;
+    public TouchButton horn;
+    public float steeringWheelMaximumSteerAngle = 270f;
+    public Texture2D steeringWheelTexture;
+    public float steeringWheelGuiScale = 256.0f;
+    public Vector2 steeringWheelPivotPos = Vector2.zero;
+    public float steeringWheelResetPosSpeed = 200.0f;
+    public GameObject menu;
+    public bool isComp;
+    public float steeringWheelsteerAngle;
+    private bool steeringWheelIsTouching;
+    private Rect steeringWheelTextureRect;
+    private Vector2 steeringWheelWheelCenter;
+    public float steeringWheelOldAngle;
+    private int touchId = -1;
+    private Vector2 touchPos;
+    public GameObject isMenu;
+    public GameObject toFollow;
+    public GameObject firtly;
+    public Transform target_1;
+    public Transform target_2;
+    public Transform target_3;
+    public Transform target_4;
+    public Transform mini;
+    public Texture2D myGuiTexture;
+    private Rect fullScreen;
+    public float angleBetween1;
+    public float angleBetween_mini;
+    public GUITexture texture_menu;
+    public GUITexture gas2;
+    public GUITexture brake2;
+    public bool isWheel;
+    public float time_to_level;
+    public float z_collider;
+    private bool level_car;
+    private float rectX;
+    private float rectY;
+    public GameObject camera;
+    private bool left_released;
+    private bool right_released;
+    public float x_pos;
+    public int number;
+    public bool updated_x_pos_of_target;
+    public float time_scale;
+    public bool is_slow_down;
+    /// <summary>
+    /// Called by CarController for input. Every out value is assigned on every path, and the speed
+    /// limiter at the end overrides throttle and clutch.
+    /// </summary>
+    protected override void GetInput(out float throttleInput, out float brakeInput, out float steerInput, out float handbrakeInput, out float clutchInput, out bool startEngineInput, out int targetGear)
+    {
+        // toFollow is refreshed from traffic_car on every call before it is used for lane-keeping.
+        toFollow = traffic_car.toFollow;
+        clutchInput = 0f;
+        throttleInput = 0f;
+        brakeInput = 0f;
+        handbrakeInput = 0f;
+        startEngineInput = false;
+        if (!isComp)
+        {
+            if (isWheel)
+            {
+                if (ApplicationModel.level == 0)
+                {
+                    Vector3 vector = new Vector3(0.582f, 0.735f, 0f);
+                    vector.z = base.transform.position.z + 50f;
+                    Vector3 vector2 = base.transform.InverseTransformPoint(vector);
+                    // 57.29578 converts radians to degrees. Dividing by 50 means a 50-degree
+                    // offset gives full lock and 25 degrees gives 0.5.
+                    this.angleBetween1 = Mathf.Atan2(vector2.x, vector2.z) * 57.29578f;
+                    steerInput = Mathf.Clamp(this.angleBetween1 / 50f, -1f, 1f);
+                }
+                else if (ApplicationModel.level == 1)
+                {
+                    steerInput = Mathf.Clamp(-steeringWheelsteerAngle / 1000.0f, -1.0f, 1.0f);
+                }
+                else
+                {
+                    steerInput = 0f;
+                }
+            }
+            else if (ApplicationModel.level == 0)
+            {
+                Vector3 vector3 = new Vector3(0.582f, 0.735f, 0f);
+                vector3.z = base.transform.position.z + 50f;
+                Vector3 vector4 = base.transform.InverseTransformPoint(vector3);
+                this.angleBetween1 = Mathf.Atan2(vector4.x, vector4.z) * 57.29578f;
+                // Without the wheel, the divisor is 60, so 30 degrees gives 0.5 steer.
+                steerInput = Mathf.Clamp(this.angleBetween1 / 60f, -1f, 1f);
+            }
+            else if (ApplicationModel.level == 1)
+            {
+                Vector3 position = Vector3.zero;
+                if (toFollow)
+                {
+                    position = toFollow.transform.position;
+                }
+                // The target is moved to the car's own x and z_collider ahead along world z. This
+                // means angleBetween1 measures only how far the car's heading has turned away from
+                // the track axis, and the lane-keeping below steers that back to zero.
+                position.z = base.gameObject.transform.position.z + z_collider;
+                position.x = base.gameObject.transform.position.x;
+                if (toFollow)
+                {
+                    toFollow.transform.position = position;
+                    Vector3 vector5 = base.transform.InverseTransformPoint(toFollow.transform.position);
+                    this.angleBetween1 = Mathf.Atan2(vector5.x, vector5.z) * 57.29578f;
+                }
+                else
+                {
+                    this.angleBetween1 = 0f;
+                }
+                if (ApplicationModel.steering_mode == 2)
+                {
+                    steerInput = Mathf.Clamp(-Input.acceleration.x, -1f, 1f);
+                    // Tilt inside the ±0.04 dead zone counts as no steering, which hands control
+                    // to lane-keeping below.
+                    if (-0.04f < steerInput && 0.04f > steerInput)
+                    {
+                        steeringWheelIsTouching = false;
+                    }
+                    else
+                    {
+                        steeringWheelIsTouching = true;
+                    }
+                }
+                if (steeringWheelIsTouching)
+                {
+                    this.level_car = false;
+                    base.GetComponent<Rigidbody>().angularDrag = 0f;
+                    if (ApplicationModel.steering_mode == 0)
+                    {
+                        steerInput = Mathf.Clamp(-steeringWheelsteerAngle / 300.0f, -1.0f, 1.0f);
+                    }
+                    else if (ApplicationModel.steering_mode == 1)
+                    {
+                        steerInput = Mathf.Clamp(-steeringWheelsteerAngle / 1000.0f, -1.0f, 1.0f);
+                    }
+                    else
+                    {
+                        // Tilt is divided by 3 and then capped unevenly, to 0.2 one way and -0.3
+                        // the other. For example, acceleration.x 0.9 gives 0.3, which is capped to
+                        // 0.2.
+                        steerInput = Mathf.Clamp(Input.acceleration.x / 3, -1f, 1f);
+                        if (steerInput > 0.2f)
+                        {
+                            steerInput = 0.2f;
+                        }
+                        if (steerInput < -0.3f)
+                        {
+                            steerInput = -0.3f;
+                        }
+                    }
+                    this.updated_x_pos_of_target = false;
+                }
+                else
+                {
+                    this.smoothInput = false;
+                    // The wheel angle is zeroed while lane-keeping, so the next touch starts from
+                    // centre.
+                    this.steeringWheelsteerAngle = 0f;
+                    float num2 = base.transform.eulerAngles.y;
+                    if (num2 > 358f || num2 < 2f)
+                    {
+                        steerInput = Mathf.Clamp(this.angleBetween1 / 60f, -1f, 1f);
+                    }
+                    else
+                    {
+                        steerInput = Mathf.Clamp(this.angleBetween1 / 60f, -1f, 1f);
+                    }
+                }
+                base.GetComponent<Rigidbody>().angularDrag = 5f;
+            }
+            else
+            {
+                steerInput = 0f;
+            }
+        }
+        else
+        {
+            steerInput = 0f;
+        }
+        throttleInput = 0f;
+        // Auto-acceleration applies only on level 1 and stops after a crash. Level 0 below always
+        // gets full throttle.
+        if (ApplicationModel.auto_acc == 1 && ApplicationModel.level == 1 && !ApplicationModel.isCrashed)
+        {
+            throttleInput = 1f;
+        }
+        brakeInput = 0f;
+        handbrakeInput = 0f;
+        bool flag = false;
+        bool flag2 = false;
+        if (ApplicationModel.level == 0)
+        {
+            throttleInput = 1f;
+        }
+        // Both flags start each frame as released. A touch on a steer button clears them, and
+        // OnGUI reads them to end button steering.
+        this.left_released = true;
+        this.right_released = true;
+        if (ApplicationModel.steering_mode == 0)
+        {
+            steeringWheelIsTouching = false;
+        }
+        // When this is not the player car, no touches are read and the gear stays unchanged.
+        targetGear = drivetrain.gear;
+        // Only the player car reads touch input.
+        if (base.gameObject == ApplicationModel.car)
+        {
+            int touchCount = Input.touchCount;
+            for (int i = 0; i < touchCount; i++)
+            {
+                Touch touch = Input.GetTouch(i);
+                if (touch.phase != TouchPhase.Canceled && !(throttleButton == null) && !(throttleButton.texture == null) && throttleButton.texture.HitTest(touch.position))
+                {
+                    throttleInput = 1.0f;
+                    Color color = throttleButton.texture.color;
+                    color.a = throttleButton.alphaButtonDown;
+                    throttleButton.texture.color = color;
+                }
+                if (ApplicationModel.steering_mode == 0)
+                {
+                    if (touch.phase != TouchPhase.Canceled && !(left == null) && !(left.texture == null) && left.texture.HitTest(touch.position))
+                    {
+                        // Button steering turns harder at low speed: 100 below velo 10, 80 below
+                        // 20, otherwise 60, plus velo/50. For example, velo 15 gives 80.3, which
+                        // in button mode becomes a steer input of about 0.27.
+                        float d = 60f;
+                        if (base.gameObject.GetComponent<Drivetrain>().velo < 20f)
+                        {
+                            d = 80f;
+                        }
+                        if (base.gameObject.GetComponent<Drivetrain>().velo < 10f)
+                        {
+                            d = 100f;
+                        }
+                        d += drivetrain.velo / 50f;
+                        steeringWheelsteerAngle = d;
+                        this.left_released = false;
+                        Color color2 = left.texture.color;
+                        color2.a = left.alphaButtonDown;
+                        left.texture.color = color2;
+                    }
+                    if (touch.phase != TouchPhase.Canceled && !(right == null) && !(right.texture == null) && right.texture.HitTest(touch.position))
+                    {
+                        float d2 = 60f;
+                        if (base.gameObject.GetComponent<Drivetrain>().velo < 20f)
+                        {
+                            d2 = 80f;
+                        }
+                        if (base.gameObject.GetComponent<Drivetrain>().velo < 10f)
+                        {
+                            d2 = 100f;
+                        }
+                        d2 += drivetrain.velo / 50f;
+                        steeringWheelsteerAngle = -d2;
+                        this.right_released = false;
+                        Color color3 = right.texture.color;
+                        color3.a = right.alphaButtonDown;
+                        right.texture.color = color3;
+                    }
+                }
+                if (touch.phase != TouchPhase.Canceled && !(brakeButton == null) && !(brakeButton.texture == null) && brakeButton.texture.HitTest(touch.position))
+                {
+                    brakeInput = 1f;
+                    // Brake zeroes throttle set by earlier touches. With auto-acceleration on, a
+                    // 0.1 creep is kept instead.
+                    throttleInput = 0f;
+                    if (ApplicationModel.auto_acc == 1)
+                    {
+                        throttleInput = 0.1f;
+                    }
+                    else
+                    {
+                        Color color4 = brakeButton.texture.color;
+                        color4.a = brakeButton.alphaButtonDown;
+                        brakeButton.texture.color = color4;
+                    }
+                }
+                if (touch.phase != TouchPhase.Canceled && !(handbrakeButton == null) && !(handbrakeButton.texture == null) && handbrakeButton.texture.HitTest(touch.position))
+                {
+                    // The horn flag is rewritten for every touch, so with several fingers down the
+                    // last touch processed decides it.
+                    ApplicationModel.horn = true;
+                    Color color5 = handbrakeButton.texture.color;
+                    color5.a = handbrakeButton.alphaButtonDown;
+                    handbrakeButton.texture.color = color5;
+                }
+                else
+                {
+                    ApplicationModel.horn = false;
+                }
+                // Only TouchPhase.Began shifts, so holding the button does not shift again every
+                // frame.
+                if (touch.phase == TouchPhase.Began && !(gearUpButton == null) && !(gearUpButton.texture == null) && gearUpButton.texture.HitTest(touch.position))
+                {
+                    flag = true;
+                    Color color6 = gearUpButton.texture.color;
+                    color6.a = gearUpButton.alphaButtonDown;
+                    gearUpButton.texture.color = color6;
+                }
+                // Touching either steer button marks steering as active, which turns off
+                // lane-keeping in the next call.
+                if (right.texture.HitTest(touch.position) || left.texture.HitTest(touch.position))
+                {
+                    steeringWheelIsTouching = true;
+                }
+            }
+            targetGear = drivetrain.gear;
+            // This shifts at most one gear per frame, and only when exactly one shift flag is set.
+            if (flag && !flag2)
+            {
+                targetGear++;
+            }
+            else if (flag2 && !flag)
+            {
+                targetGear--;
+            }
+            if (throttleButton != null && throttleButton.texture != null && throttleInput < Mathf.Epsilon)
+            {
+                Color color7 = throttleButton.texture.color;
+                color7.a = throttleButton.alphaButtonReleased;
+                throttleButton.texture.color = color7;
+            }
+            if (left != null && left.texture != null)
+            {
+                Color color8 = left.texture.color;
+                color8.a = left.alphaButtonReleased;
+                left.texture.color = color8;
+            }
+            if (right != null && right.texture != null)
+            {
+                Color color9 = right.texture.color;
+                color9.a = right.alphaButtonReleased;
+                right.texture.color = color9;
+            }
+            if (horn != null && horn.texture != null)
+            {
+                Color color10 = horn.texture.color;
+                color10.a = horn.alphaButtonReleased;
+                horn.texture.color = color10;
+            }
+            if (brakeButton != null && brakeButton.texture != null)
+            {
+                if (ApplicationModel.auto_acc == 0 || ApplicationModel.steering_mode == 1)
+                {
+                    Color color11 = brakeButton.texture.color;
+                    color11.a = brakeButton.alphaButtonReleased;
+                    brakeButton.texture.color = color11;
+                }
+            }
+            if (handbrakeButton != null && handbrakeButton.texture != null && handbrakeInput < Mathf.Epsilon)
+            {
+                Color color12 = handbrakeButton.texture.color;
+                color12.a = handbrakeButton.alphaButtonReleased;
+                handbrakeButton.texture.color = color12;
+            }
+            if (gearUpButton != null && gearUpButton.texture != null && !flag)
+            {
+                Color color13 = gearUpButton.texture.color;
+                color13.a = gearUpButton.alphaButtonReleased;
+                gearUpButton.texture.color = color13;
+            }
+            if (gearDownButton != null && gearDownButton.texture != null && !flag2)
+            {
+                Color color14 = gearDownButton.texture.color;
+                color14.a = gearDownButton.alphaButtonReleased;
+                gearDownButton.texture.color = color14;
+            }
+        }
+        // This is the speed limiter, comparing velo scaled by 3.8 against max_speed. For example,
+        // with max_speed 190 it triggers above velo 50, and then throttle drops to 0.1 with the
+        // clutch mostly disengaged.
+        if (base.GetComponent<spcification>().max_speed < drivetrain.velo * 3.8f)
+        {
+            clutchInput = 0.95f;
+            throttleInput = 0.1f;
+        }
+    }
+
+    /// <summary>
+    /// Maps a rect laid out for 800x600 onto the real screen. For example, x 100 on a 1600-wide
+    /// screen becomes 200. It also stores the scaled x and y in rectX and rectY.
+    /// </summary>
+    Rect ResizeGUI(Rect _rect)
+    {
+        float x = _rect.width / 800;
+        float num = x * Screen.width;
+        float y = _rect.height / 600;
+        float num2 = y * Screen.height;
+        this.rectX = _rect.x / 800 * Screen.width;
+        this.rectY = _rect.y / 600 * Screen.height;
+        return new Rect(this.rectX, this.rectY, num, num2);
+    }
+
+    void Awake()
+    {
+        base.GetComponent<Axles>().rearAxle.sidewaysGripFactor = 2f;
+        base.GetComponent<Axles>().frontAxle.sidewaysGripFactor = 2f;
+        base.GetComponent<Axles>().rearAxle.forwardGripFactor = 1f;
+        base.GetComponent<Axles>().frontAxle.forwardGripFactor = 1f;
+        this.ABS = false;
+        this.TCS = false;
+        this.isComp = false;
+        steeringWheelIsTouching = false;
+        this.steeringWheelTextureRect = ResizeGUI(new Rect(steeringWheelGuiScale - 160, Screen.height - steeringWheelGuiScale - 130, steeringWheelGuiScale, steeringWheelGuiScale));
+        // GUI rects measure y from the top, while touch positions measure from the bottom, so the
+        // centre's y is flipped into touch space.
+        this.steeringWheelWheelCenter = new Vector2(steeringWheelTextureRect.x + steeringWheelTextureRect.width * 0.5f, Screen.height - steeringWheelTextureRect.y - steeringWheelTextureRect.height * 0.5f);
+        this.steeringWheelsteerAngle = 0f;
+        this.isWheel = false;
+    }
+
+    void SteeringWheelControlling()
+    {
+        if (steeringWheelIsTouching)
+        {
+            foreach (Touch touch in Input.touches)
+            {
+                if (touch.fingerId == this.touchId)
+                {
+                    this.touchPos = touch.position;
+                    if (touch.phase == TouchPhase.Canceled || touch.phase == TouchPhase.Ended)
+                    {
+                        steeringWheelIsTouching = false;
+                    }
+                }
+            }
+            // Vector2.Angle is unsigned (0 to 180), so the side of the centre the finger is on
+            // gives the turn direction. For example, an angle going from 30 to 40 right of centre
+            // lowers the steer angle by 10. Drags within 20 pixels of the centre are ignored
+            // because the angle is unstable there.
+            float num = Vector2.Angle(Vector2.up, this.touchPos - this.steeringWheelWheelCenter);
+            if (Vector2.Distance(this.touchPos, this.steeringWheelWheelCenter) > 20f)
+            {
+                if (this.touchPos.x > this.steeringWheelWheelCenter.x)
+                {
+                    this.steeringWheelsteerAngle -= num - this.steeringWheelOldAngle;
+                }
+                else
+                {
+                    this.steeringWheelsteerAngle += num - this.steeringWheelOldAngle;
+                }
+            }
+            // Keeps the drag angle within ±steeringWheelMaximumSteerAngle, which is 270 by
+            // default.
+            if (this.steeringWheelsteerAngle > steeringWheelMaximumSteerAngle)
+            {
+                this.steeringWheelsteerAngle = steeringWheelMaximumSteerAngle;
+            }
+            else if (this.steeringWheelsteerAngle < -steeringWheelMaximumSteerAngle)
+            {
+                this.steeringWheelsteerAngle = -steeringWheelMaximumSteerAngle;
+            }
+            this.steeringWheelOldAngle = num;
+        }
+        else
+        {
+            foreach (Touch touch2 in Input.touches)
+            {
+                // The touch y is flipped into GUI space before testing against the wheel rect.
+                if (touch2.phase == TouchPhase.Began && this.steeringWheelTextureRect.Contains(new Vector2(touch2.position.x, (Screen.height - touch2.position.y))))
+                {
+                    steeringWheelIsTouching = true;
+                    this.steeringWheelOldAngle = Vector2.Angle(Vector2.up, touch2.position - this.steeringWheelWheelCenter);
+                    this.touchId = touch2.fingerId;
+                }
+            }
+            // Returns the wheel to centre at steeringWheelResetPosSpeed degrees per second, so 200
+            // at 60 fps is about 3.3 per frame. It snaps to zero when one step would overshoot.
+            if (!Mathf.Approximately(0f, this.steeringWheelsteerAngle))
+            {
+                float num2 = this.steeringWheelResetPosSpeed * Time.deltaTime;
+                if (Mathf.Abs(num2) > Mathf.Abs(this.steeringWheelsteerAngle))
+                {
+                    this.steeringWheelsteerAngle = 0f;
+                }
+                else if (this.steeringWheelsteerAngle > 0f)
+                {
+                    this.steeringWheelsteerAngle -= num2;
+                }
+                else
+                {
+                    this.steeringWheelsteerAngle += num2;
+                }
+            }
+        }
+    }
+
+    void OnGUI()
+    {
+        if (!this.isComp && ApplicationModel.level == 1)
+        {
+            // In button mode, steering ends once neither steer button was held in the last input
+            // pass.
+            if (this.right_released && this.left_released && ApplicationModel.steering_mode == 0)
+            {
+                steeringWheelIsTouching = false;
+            }
+            this.steeringWheelGuiScale = scale_widht(320);
+            if (texture_menu != null)
+            {
+                texture_menu.pixelInset = new Rect(0f, 0f, (float)scale_widht(120), (float)scale_widht(65));
+            }
+            // The wheel rect and centre are recomputed on every GUI pass so they track the current
+            // screen size.
+            this.steeringWheelTextureRect = new Rect(steeringWheelGuiScale - scale_widht(200), Screen.height - steeringWheelGuiScale - scale_height(100), steeringWheelGuiScale, steeringWheelGuiScale);
+            this.steeringWheelWheelCenter = new Vector2(steeringWheelTextureRect.x + steeringWheelTextureRect.width * 0.5f, Screen.height - steeringWheelTextureRect.y - steeringWheelTextureRect.height * 0.5f);
+            Matrix4x4 matrix = GUI.matrix;
+            // The rotation is applied to GUI.matrix and restored afterwards so that only the wheel
+            // texture is drawn rotated.
+            GUIUtility.RotateAroundPivot(-this.steeringWheelsteerAngle, this.steeringWheelTextureRect.center + this.steeringWheelPivotPos);
+            if (ApplicationModel.steering_mode == 1)
+            {
+                // The wheel is drawn only in steering mode 1, although dragging is processed in
+                // every mode.
+                GUI.DrawTexture(this.steeringWheelTextureRect, this.steeringWheelTexture);
+            }
+            GUI.matrix = matrix;
+            this.SteeringWheelControlling();
+        }
+    }
+
+    private void OnCollisionEnter(Collision collInfo)
+    {
+        ApplicationModel.is_colliding = true;
+        if (collInfo.contacts.Length > 0)
+        {
+            // Impact strength is relative speed times 0.1, weighted by how head-on the hit is (0.3
+            // plus the cosine to the contact normal). For example, speed 10 head-on gives 1.0 and
+            // counts as a crash, while speed 10 at cosine 0.2 gives 0.5. Speeds of 8 or below can
+            // never pass 0.8.
+            float num = Mathf.Clamp01(collInfo.relativeVelocity.magnitude * 0.1f);
+            num *= Mathf.Clamp01(0.3f + Mathf.Abs(Vector3.Dot(collInfo.relativeVelocity.normalized, collInfo.contacts[0].normal)));
+            if (num > 0.8f && base.gameObject == ApplicationModel.car && ApplicationModel.level == 1)
+            {
+                ApplicationModel.isCrashed = true;
+            }
+            // This is set on any collision with a contact point, by any car, whether or not it
+            // counts as a crash.
+            game_controller.start_time_to_delay = true;
+        }
+    }
+
+    /// <summary>
+    /// is_colliding is one shared flag, so any car leaving a collision clears it for all.
+    /// </summary>
+    void OnCollisionExit(Collision other)
+    {
+        ApplicationModel.is_colliding = false;
+    }
+
+    void OnCollisionStay(Collision other)
+    {
+        ApplicationModel.is_colliding = true;
+    }
+
+    void OnTriggerEnter(Collider other)
+    {
+        // Only the player car entering a "next_part" trigger advances the track.
+        if (ApplicationModel.car == base.gameObject && other.gameObject.name == "next_part")
+        {
+            game_controller.next_part = true;
+        }
+    }
+
+    int scale_widht(int input)
+    {
+        // Screen.width * input is integer arithmetic, so the division truncates. For example, 1920
+        // * 320 / 1366 gives 449, scaling from a 1366-wide layout.
+        float num = Screen.width * input / 1366;
+        return (int)num;
+    }
+
+    int scale_height(int input)
+    {
+        // This scales from a 730-high layout with the same integer truncation. For example, 1080 *
+        // 100 / 730 gives 147.
+        float num = Screen.height * input / 730;
+        return (int)num;
+    }
+}
