@@ -43,8 +43,11 @@ public abstract class GameTest : IDisposable
         Frames(400);
     }
 
+    /// <summary>Moves the player's car across the road to x, keeping its height and distance.</summary>
+    protected static void Sideways(float x) => Car.transform.position = new Vector3(x, Car.transform.position.y, Car.transform.position.z);
+
     /// <summary>Puts the player's car on the hard shoulder, clear of every lane, to drive fast without traffic.</summary>
-    protected static void Shoulder() => Car.transform.position = new Vector3(5.9f, Car.transform.position.y, Car.transform.position.z);
+    protected static void Shoulder() => Sideways(5.9f);
 
     /// <summary>Lets frames pass until the condition holds, at most the given number.</summary>
     protected static bool Until(Func<bool> condition, int frames)

@@ -44,12 +44,12 @@ public class TrafficRulesTests : GameTest
         StartRun();
         Do("down 0 throtle_button", "frames 120");
         Assert.DoesNotContain("Opposite Line:", Shown());
-        Car.transform.position = new Vector3(-3.64f, Car.transform.position.y, Car.transform.position.z);
+        Sideways(-3.64f);
         Frames(60);
         Assert.True(Game.distance_opposite_line > 0f);
         Assert.Contains("Opposite Line:", Shown());
         Assert.Contains("$" + (int)Game.distance_opposite_line, Shown());
-        Car.transform.position = new Vector3(0f, Car.transform.position.y, Car.transform.position.z);
+        Sideways(0f);
         Frames(2);
         Assert.DoesNotContain("Opposite Line:", Shown());
         Assert.True(Game.distance_opposite_line_overall > 0f);
@@ -127,7 +127,7 @@ public class TrafficRulesTests : GameTest
     {
         Start("traffic");
         StartRun();
-        Car.transform.position = new Vector3(9.5f, Car.transform.position.y, Car.transform.position.z);
+        Sideways(9.5f);
         Frames(100);
         Assert.True(ApplicationModel.show_result);
         Assert.Contains("Distance Covered:", Shown());
@@ -227,7 +227,7 @@ public class TrafficRulesTests : GameTest
     {
         Start("traffic");
         StartRun();
-        Car.transform.position = new Vector3(9.5f, Car.transform.position.y, Car.transform.position.z);
+        Sideways(9.5f);
         Until(() => ApplicationModel.show_result, 300);
         Click("Submit Best");
         Click("Submit");
@@ -239,7 +239,7 @@ public class TrafficRulesTests : GameTest
 
         Start("traffic");
         StartRun();
-        Car.transform.position = new Vector3(9.5f, Car.transform.position.y, Car.transform.position.z);
+        Sideways(9.5f);
         Until(() => ApplicationModel.show_result, 300);
         Click("Submit Best");
         Assert.Contains("Top:", Shown());

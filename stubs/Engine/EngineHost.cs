@@ -35,9 +35,7 @@ namespace UnityEngine
                 .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 .Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, f.GetValue(null))).ToList();
             foreach (var (field, value) in initial_statics) field.SetValue(null, value);
-            foreach (GameObject o in objects) o.destroyed = true;
-            objects = new List<GameObject>();
-            pending_destroy = new List<Object>();
+            clear_world();
             scenes = new Dictionary<string, Action>();
             factories = new Dictionary<string, Func<GameObject>>();
             loaded = new Dictionary<string, Object>();
@@ -47,7 +45,6 @@ namespace UnityEngine
             drawing = new List<(string, Rect, bool)>();
             drawn = new List<(string, Rect, bool)>();
             frame = inert_depth = 0;
-            Input.touch_list = new List<Touch>();
             Input.tilt = Vector3.zero;
             Input.axes = new Dictionary<string, float>();
             Time.timeScale = 1f;
@@ -57,7 +54,6 @@ namespace UnityEngine
             QualitySettings.level = 0;
             Application.loadedLevelName = string.Empty;
             GUI.skin = new GUISkin();
-            Physics.Reset();
             PlayerPrefs.Open(prefs_path);
         }
 
@@ -99,13 +95,19 @@ namespace UnityEngine
         /// <summary>Loads a scene at once: the old objects go, the scene's builder runs, then Awake.</summary>
         public static void LoadScene(string name)
         {
+            clear_world();
+            Application.loadedLevelName = name;
+            Build(scenes[name]);
+        }
+
+        /// <summary>No objects, nothing waiting to be destroyed, nothing touching, no finger down.</summary>
+        static void clear_world()
+        {
             foreach (GameObject o in objects) o.destroyed = true;
             objects = new List<GameObject>();
             pending_destroy = new List<Object>();
             Physics.Reset();
             Input.touch_list = new List<Touch>();
-            Application.loadedLevelName = name;
-            Build(scenes[name]);
         }
 
         /// <summary>Runs build; the components it adds wake once it is complete.</summary>

@@ -73,7 +73,7 @@ namespace UnityEngine
 
     public static class Physics
     {
-        struct Contact { public Collider a, b; public bool trigger; }
+        struct Contact { public Collider a, b; public bool trigger; public Vector3 normal; }
         static List<Contact> touching = new List<Contact>();
 
         internal static void Reset() => touching = new List<Contact>();
@@ -110,8 +110,9 @@ namespace UnityEngine
                     if (!body_a && !body_b || body_a && body_a == body_b) continue;
                     bool trigger = a.isTrigger || b.isTrigger;
                     bool moving = body_a && !body_a.isKinematic || body_b && !body_b.isKinematic;
-                    if (!trigger && !moving || overlap(box_a, box_b) == null) continue;
-                    now.Add(new Contact { a = a, b = b, trigger = trigger });
+                    Vector3? normal = overlap(box_a, box_b);
+                    if (!trigger && !moving || normal == null) continue;
+                    now.Add(new Contact { a = a, b = b, trigger = trigger, normal = normal.Value });
                 }
             var before = touching;
             touching = now;
@@ -145,9 +146,8 @@ namespace UnityEngine
                 notify(c.b, "OnTrigger" + phase, c.a);
                 return;
             }
-            Vector3 normal = overlap(c.a.bounds, c.b.bounds) ?? Vector3.up;
-            notify(c.a, "OnCollision" + phase, collision(c.a, c.b, normal));
-            notify(c.b, "OnCollision" + phase, collision(c.b, c.a, -normal));
+            notify(c.a, "OnCollision" + phase, collision(c.a, c.b, c.normal));
+            notify(c.b, "OnCollision" + phase, collision(c.b, c.a, -c.normal));
         }
 
         static Collision collision(Collider self, Collider other, Vector3 normal)
