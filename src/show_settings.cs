@@ -51,9 +51,9 @@ public class show_settings : MonoBehaviour
     {
         LD = dreamloLeaderBoard.GetSceneDreamloLeaderboard();
         LD.AddScore("ckeck", ApplicationModel.best);
-        int quality = PlayerPrefs.GetInt("Quality");
+        int quality = PlayerPrefs.GetInt("Quality", -1);
         playerName = PlayerPrefs.GetString("name");
-        if (quality == 0)
+        if (quality == -1)
         {
             PlayerPrefs.SetInt("Quality", 1);
             quality_set_index = 1;
@@ -76,7 +76,7 @@ public class show_settings : MonoBehaviour
 
         int rang = PlayerPrefs.GetInt("Range");
 
-        if (quality == 0)
+        if (quality == -1)
         {
             PlayerPrefs.SetInt("Range", 100);
         }

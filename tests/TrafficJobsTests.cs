@@ -77,8 +77,8 @@ public class TrafficJobsTests : GameTest
     {
         Start("traffic");
         Click("SETTINGS");
-        foreach (string button in new[] { "Quality", "Steering", "Acceleration", "Right-Hand Traffic", "683 262" }) Click(button);
-        Assert.Subset(Shown().ToHashSet(), new HashSet<string> { "Quality: Normal", "Steering: WHEEL", "Acceleration: AUTO", "Left-Hand Traffic", "View Distance: 177" });
+        foreach (string button in new[] { "Quality", "Quality", "Quality", "Steering", "Acceleration", "Right-Hand Traffic", "683 262" }) Click(button);
+        Assert.Subset(Shown().ToHashSet(), new HashSet<string> { "Quality: Very Low", "Steering: WHEEL", "Acceleration: AUTO", "Left-Hand Traffic", "View Distance: 177" });
         Click("OK");
         Assert.Contains("Play", Shown());
         Assert.Equal((1, 1, 1), (ApplicationModel.steering_mode, ApplicationModel.auto_acc, ApplicationModel.is_left_handed));
@@ -87,7 +87,7 @@ public class TrafficJobsTests : GameTest
         Start("traffic");
         Assert.Equal((1, 1, 1), (ApplicationModel.steering_mode, ApplicationModel.auto_acc, ApplicationModel.is_left_handed));
         Click("SETTINGS");
-        Assert.Subset(Shown().ToHashSet(), new HashSet<string> { "Quality: Normal", "Steering: WHEEL", "Acceleration: AUTO", "Left-Hand Traffic", "View Distance: 177" });
+        Assert.Subset(Shown().ToHashSet(), new HashSet<string> { "Quality: Very Low", "Steering: WHEEL", "Acceleration: AUTO", "Left-Hand Traffic", "View Distance: 177" });
     }
 
     [Fact]

@@ -85,7 +85,7 @@ namespace UnityEngine
         {
             if (path != null) File.WriteAllLines(path, values.Select(kv => kv.Key + "\t" + kv.Value));
         }
-        public static int GetInt(string key) => values.TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : 0;
+        public static int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : defaultValue;
         public static string GetString(string key) => values.TryGetValue(key, out string v) ? v : string.Empty;
         public static void SetInt(string key, int value) { values[key] = value.ToString(); save(); }
         public static void SetString(string key, string value) { values[key] = value; save(); }
