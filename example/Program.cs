@@ -1,6 +1,6 @@
 // The host's part of the engine at run time: it loads a scene and feeds the player's commands, one a
-// line from standard input, to the engine stand-in. Logs go to standard error; `show` and `cars`
-// print to standard output.
+// line from standard input, to the engine stand-in. Logs go to standard error; `show`, `cars` and
+// `look` print to standard output.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -18,6 +18,7 @@ public static class Program
             return 2;
         }
         Scenes.Setup("playerprefs.txt");
+        UnityEngine.Random.InitState(Environment.TickCount);
         EngineHost.LoadScene(scene);
         string line;
         while ((line = Console.ReadLine()) != null)
@@ -73,7 +74,12 @@ public static class Player
                 return string.Concat(EngineHost.Drawn.Select(d => flat(d.text) + "\n"));
             case "cars":
                 return string.Concat(EngineHost.Objects.Where(o => o.activeInHierarchy && o.GetComponent<Drivetrain>() != null)
-                    .Select(o => $"{o.name} {o.transform.position} {Mathf.Abs(o.GetComponent<Drivetrain>().velo) * 3.6f:F0} km/h\n"));
+                    .Select(o => $"{o.name} {o.transform.position} {(o.GetComponent<Rigidbody>().isKinematic ? 0f : Mathf.Abs(o.GetComponent<Drivetrain>().velo) * 3.6f):F0} km/h\n"));
+            case "look":
+                return string.Concat(EngineHost.Objects.Where(o => o.name.StartsWith(rest, StringComparison.Ordinal))
+                    .Select(o => $"{o.name} {(o.activeInHierarchy ? "shown" : "hidden")} {o.transform.position}"
+                        + (o.GetComponentsInChildren<Renderer>().FirstOrDefault() is Renderer r ? " " + r.material.color : "")
+                        + (o.GetComponent<Light>() is Light l ? (l.enabled ? " lit" : " unlit") : "") + "\n"));
             default:
                 throw new ArgumentException("Unknown command: " + command);
         }

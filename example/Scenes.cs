@@ -126,7 +126,7 @@ public static class Scenes
         game.toFollow = new GameObject("toFollow");
         game.sun = new GameObject("sun");
         game.light_car = new GameObject("light_car");
-        game.light_car.AddComponent<Light>();
+        game.light_car.AddComponent<Light>().enabled = false;
         game.text_3d = new GameObject("text_3d");
         game.horn_parent = new GameObject("horn_parent");
         game.skidmarks = ((GameObject)Resources.Load("skidmarks")).GetComponent<Skidmarks>();

@@ -107,10 +107,11 @@ namespace UnityEngine
         public static void Log(object message) => Console.Error.WriteLine(message);
     }
 
-    /// <summary>Seeded on every engine reset, so that a run can be repeated.</summary>
+    /// <summary>Seeded with 1 on every engine reset, so that a run can be repeated, unless the host seeds it again.</summary>
     public static class Random
     {
         internal static System.Random generator = new System.Random(1);
+        public static void InitState(int seed) => generator = new System.Random(seed);
         public static int Range(int min, int max) => max > min ? generator.Next(min, max) : min;
         public static float Range(float min, float max) => min + (float)generator.NextDouble() * (max - min);
     }
