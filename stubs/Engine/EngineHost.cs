@@ -50,7 +50,7 @@ namespace UnityEngine
             Time.timeScale = 1f;
             AudioListener.volume = 1f;
             AudioListener.pause = false;
-            Random.generator = new System.Random(1);
+            Random.InitState(1);
             QualitySettings.level = 0;
             Application.loadedLevelName = string.Empty;
             GUI.skin = new GUISkin();
