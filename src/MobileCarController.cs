@@ -551,7 +551,7 @@ public class MobileCarController : CarController
 
     private void OnCollisionEnter(Collision collInfo)
     {
-        ApplicationModel.is_colliding = true;
+        if (base.gameObject == ApplicationModel.car) ApplicationModel.is_colliding = true;
         if (collInfo.contacts.Length > 0)
         {
             // Impact strength is relative speed times 0.1, weighted by how head-on the hit is (0.3
@@ -571,16 +571,16 @@ public class MobileCarController : CarController
     }
 
     /// <summary>
-    /// is_colliding is one shared flag, so any car leaving a collision clears it for all.
+    /// is_colliding tells whether the player's car touches something; other cars leave it alone.
     /// </summary>
     void OnCollisionExit(Collision other)
     {
-        ApplicationModel.is_colliding = false;
+        if (base.gameObject == ApplicationModel.car) ApplicationModel.is_colliding = false;
     }
 
     void OnCollisionStay(Collision other)
     {
-        ApplicationModel.is_colliding = true;
+        if (base.gameObject == ApplicationModel.car) ApplicationModel.is_colliding = true;
     }
 
     void OnTriggerEnter(Collider other)

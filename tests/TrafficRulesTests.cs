@@ -71,6 +71,9 @@ public class TrafficRulesTests : GameTest
         Shoulder();
         Do("down 0 throtle_button");
         Until(() => Kmh > 110f, 900);
+        // Two other cars touching far off in another lane do not count as the player's car touching.
+        Place("", -3.64f, 200f, Traffic.d3);
+        Place("", -3.64f, 201f, Traffic.d3);
         GameObject passed = Place("", 3.2f, 30f, Traffic.d1, still: true);
         Assert.True(Until(() => passed.transform.position.z < Car.transform.position.z - 10f, 120));
         Assert.Equal(20f, Game.close_overtake);
