@@ -195,8 +195,8 @@ public class MobileCarController : CarController
                     {
                         steerInput = Mathf.Clamp(this.angleBetween1 / 60f, -1f, 1f);
                     }
+                    base.GetComponent<Rigidbody>().angularDrag = 5f;
                 }
-                base.GetComponent<Rigidbody>().angularDrag = 5f;
             }
             else
             {
@@ -236,6 +236,7 @@ public class MobileCarController : CarController
         if (base.gameObject == ApplicationModel.car)
         {
             int touchCount = Input.touchCount;
+            ApplicationModel.horn = false;
             for (int i = 0; i < touchCount; i++)
             {
                 Touch touch = Input.GetTouch(i);
@@ -307,16 +308,11 @@ public class MobileCarController : CarController
                 }
                 if (touch.phase != TouchPhase.Canceled && !(handbrakeButton == null) && !(handbrakeButton.texture == null) && handbrakeButton.texture.HitTest(touch.position))
                 {
-                    // The horn flag is rewritten for every touch, so with several fingers down the
-                    // last touch processed decides it.
+                    // The horn sounds while any finger is on its button; it is cleared before the loop.
                     ApplicationModel.horn = true;
                     Color color5 = handbrakeButton.texture.color;
                     color5.a = handbrakeButton.alphaButtonDown;
                     handbrakeButton.texture.color = color5;
-                }
-                else
-                {
-                    ApplicationModel.horn = false;
                 }
                 // Only TouchPhase.Began shifts, so holding the button does not shift again every
                 // frame.
@@ -327,9 +323,16 @@ public class MobileCarController : CarController
                     color6.a = gearUpButton.alphaButtonDown;
                     gearUpButton.texture.color = color6;
                 }
+                if (touch.phase == TouchPhase.Began && !(gearDownButton == null) && !(gearDownButton.texture == null) && gearDownButton.texture.HitTest(touch.position))
+                {
+                    flag2 = true;
+                    Color color15 = gearDownButton.texture.color;
+                    color15.a = gearDownButton.alphaButtonDown;
+                    gearDownButton.texture.color = color15;
+                }
                 // Touching either steer button marks steering as active, which turns off
                 // lane-keeping in the next call.
-                if (right.texture.HitTest(touch.position) || left.texture.HitTest(touch.position))
+                if (!(right == null) && !(right.texture == null) && right.texture.HitTest(touch.position) || !(left == null) && !(left.texture == null) && left.texture.HitTest(touch.position))
                 {
                     steeringWheelIsTouching = true;
                 }
@@ -350,13 +353,13 @@ public class MobileCarController : CarController
                 color7.a = throttleButton.alphaButtonReleased;
                 throttleButton.texture.color = color7;
             }
-            if (left != null && left.texture != null)
+            if (left != null && left.texture != null && this.left_released)
             {
                 Color color8 = left.texture.color;
                 color8.a = left.alphaButtonReleased;
                 left.texture.color = color8;
             }
-            if (right != null && right.texture != null)
+            if (right != null && right.texture != null && this.right_released)
             {
                 Color color9 = right.texture.color;
                 color9.a = right.alphaButtonReleased;
@@ -370,14 +373,14 @@ public class MobileCarController : CarController
             }
             if (brakeButton != null && brakeButton.texture != null)
             {
-                if (ApplicationModel.auto_acc == 0 || ApplicationModel.steering_mode == 1)
+                if ((ApplicationModel.auto_acc == 0 || ApplicationModel.steering_mode == 1) && brakeInput < Mathf.Epsilon)
                 {
                     Color color11 = brakeButton.texture.color;
                     color11.a = brakeButton.alphaButtonReleased;
                     brakeButton.texture.color = color11;
                 }
             }
-            if (handbrakeButton != null && handbrakeButton.texture != null && handbrakeInput < Mathf.Epsilon)
+            if (handbrakeButton != null && handbrakeButton.texture != null && !ApplicationModel.horn)
             {
                 Color color12 = handbrakeButton.texture.color;
                 color12.a = handbrakeButton.alphaButtonReleased;

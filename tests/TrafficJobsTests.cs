@@ -11,6 +11,7 @@ public class TrafficJobsTests : GameTest
     {
         Start("traffic");
         float z = Car.transform.position.z;
+        Do("down 0 683 365");
         Frames(300);
         Assert.Equal("camry(Clone)", Car.name);
         Assert.True(Car.transform.position.z > z + 30f);
@@ -131,6 +132,11 @@ public class TrafficJobsTests : GameTest
         float fast = Kmh;
         Do("up 0", "down 1 brake", "frames 60");
         Assert.True(Kmh < fast - 20f);
+        Do("up 1", "down 1 slow_down", "frames 2", "up 1");
+        Assert.Equal(1, Car.GetComponent<Drivetrain>().gear);
+        float slow = Kmh;
+        Do("down 0 throtle_button", "frames 60");
+        Assert.True(Kmh > slow + 10f);
     }
 
     [Fact]
@@ -162,6 +168,7 @@ public class TrafficJobsTests : GameTest
         Assert.True(Game.light_car.GetComponent<Light>().enabled);
         Assert.True(Game.horn_sound_source.isPlaying);
         Do("up 0", "frames 240");
+        Assert.False(Game.light_car.GetComponent<Light>().enabled);
         Assert.InRange(car.transform.position.x, 3.4f, 4.1f);
         Assert.InRange(bus.transform.position.x, 0f, 0.4f);
     }

@@ -26,6 +26,8 @@ public abstract class CarController : MonoBehaviour
         drivetrain.velo = Vector3.Dot(body.velocity, transform.forward);
         GetInput(out float throttle, out float brake_input, out float steer, out float handbrake, out float clutch, out bool start_engine, out int gear);
         drivetrain.gear = gear;
+        // An automatic gearbox engages first gear (2) from neutral or reverse once the throttle is pressed.
+        if (drivetrain.automatic && throttle > 0f && drivetrain.gear < 2) drivetrain.gear = 2;
         if (drivetrain.autoReverse && Mathf.Abs(drivetrain.velo) < 0.5f)
         {
             if (brake_input > 0f && throttle <= 0f) drivetrain.gear = 0;
