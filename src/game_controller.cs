@@ -801,7 +801,7 @@ public class game_controller : MonoBehaviour
 			distance_covered1 = distance_covered;
 			current_speed_level = 4;
 		}
-		else if (absVelo < 50 ) 
+		else 
 		{
 			distance_covered1 = distance_covered;
 			current_speed_level = 0;
