@@ -154,7 +154,7 @@ public static class Scenes
         settings.vSbarValue = 135;
         foreach (Component c in new Component[] { game, traffic, settings }) blank_textures(c);
 
-        // Scenery: two trains that start again at their end marker, and objects hidden during a run.
+        // Scenery: two trains that start again at their end marker, and a group whose objects hide during a run.
         var (train, start, end) = rail("train", -20f);
         var mover = train.AddComponent<moveTrain>();
         mover.init_place = start;
@@ -163,7 +163,7 @@ public static class Scenes
         var desert_mover = train.AddComponent<move_train_desert_part>();
         desert_mover.init_place = start;
         desert_mover.end = end;
-        new GameObject("billboards").AddComponent<setfalse>();
+        child(new GameObject("billboards").AddComponent<setfalse>().gameObject, "billboard_row");
     }
 
     /// <summary>A parking level: the player's car at the start pose that its level gives it, a bay that it reaches by

@@ -14,11 +14,11 @@ public class setfalse : MonoBehaviour
     {
         if (ApplicationModel.level == 1)
         {
-            gameObject.SetActive(false);
+            foreach (Transform child in transform) child.gameObject.SetActive(false);
         }
         else
         {
-            gameObject.SetActive(true);
+            foreach (Transform child in transform) child.gameObject.SetActive(true);
         }
     }
 }

@@ -273,8 +273,8 @@ public class TrafficJobsTests : GameTest
         Assert.Equal(z + 30f, train.transform.position.z, 1);
         bool train_back = false, desert_train_back = false;
         Assert.True(Until(() => (train_back |= train.transform.position.z < -390f) & (desert_train_back |= desert_train.transform.position.z < -390f), 1500));
-        Assert.True(GameObject.Find("billboards"));
+        Assert.True(GameObject.Find("billboard_row"));
         StartRun();
-        Assert.False(GameObject.Find("billboards"));
+        Assert.False(GameObject.Find("billboard_row"));
     }
 }
