@@ -50,7 +50,7 @@ public class show_settings : MonoBehaviour
     void Start()
     {
         LD = dreamloLeaderBoard.GetSceneDreamloLeaderboard();
-        LD.AddScore("ckeck", ApplicationModel.best);
+        LD.LoadScores();
         int quality = PlayerPrefs.GetInt("Quality", -1);
         playerName = PlayerPrefs.GetString("name");
         if (quality == -1)
@@ -76,7 +76,7 @@ public class show_settings : MonoBehaviour
 
         int rang = PlayerPrefs.GetInt("Range");
 
-        if (quality == -1)
+        if (rang == 0)
         {
             PlayerPrefs.SetInt("Range", 100);
         }

@@ -16,6 +16,9 @@ public class dreamloLeaderBoard
 
     public static dreamloLeaderBoard GetSceneDreamloLeaderboard() => scene_board ??= new dreamloLeaderBoard();
 
+    /// <summary>Asks the service for the board; here the board is already in the process.</summary>
+    public void LoadScores() { }
+
     public void AddScore(string playerName, int score)
     {
         if (!best.TryGetValue(playerName, out int old) || score > old) best[playerName] = score;
