@@ -102,6 +102,7 @@ public class traffic_car : MonoBehaviour {
 		else{
 			randoms [i] = UnityEngine.Random.Range(1,5);
 			}
+			prev_random = randoms [i];
 		}
 
 
@@ -419,7 +420,7 @@ public void enable(Vector3 position, GameObject car,Vector3 rotation){
 		number_to_enable = 0;
 	}
 	
-		if (car.name == "hummer") {
+		if (car.name == "hummer(Clone)") {
 			int a = 1;
 			Transform hummer_body = car.transform.FindChild ("body");
 			Renderer renderer = hummer_body.GetComponent<Renderer> ();

@@ -30,7 +30,7 @@ public class triger : MonoBehaviour {
 
 		if(ApplicationModel.horn){
 		// The collider is a child; its parent carries the bot_car tag and controller.
-		if(other.gameObject.transform.parent.tag == "bot_car"){
+		if(other.gameObject.transform.parent && other.gameObject.transform.parent.tag == "bot_car"){
 			other.gameObject.transform.parent.GetComponent<MouseCarController>().change_row = true;
 			}
 		}
