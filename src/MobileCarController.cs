@@ -89,12 +89,12 @@ public class MobileCarController : CarController
             {
                 if (ApplicationModel.level == 0)
                 {
-                    Vector3 vector = new Vector3(0.582f, 0.735f, 0f);
-                    vector.z = base.transform.position.z + 50f;
-                    Vector3 vector2 = base.transform.InverseTransformPoint(vector);
+                    Vector3 aim = new Vector3(0.582f, 0.735f, 0f);
+                    aim.z = base.transform.position.z + 50f;
+                    Vector3 localAim = base.transform.InverseTransformPoint(aim);
                     // 57.29578 converts radians to degrees. Dividing by 50 means a 50-degree
                     // offset gives full lock and 25 degrees gives 0.5.
-                    this.angleBetween1 = Mathf.Atan2(vector2.x, vector2.z) * 57.29578f;
+                    this.angleBetween1 = Mathf.Atan2(localAim.x, localAim.z) * 57.29578f;
                     steerInput = Mathf.Clamp(this.angleBetween1 / 50f, -1f, 1f);
                 }
                 else if (ApplicationModel.level == 1)
@@ -108,10 +108,10 @@ public class MobileCarController : CarController
             }
             else if (ApplicationModel.level == 0)
             {
-                Vector3 vector3 = new Vector3(0.582f, 0.735f, 0f);
-                vector3.z = base.transform.position.z + 50f;
-                Vector3 vector4 = base.transform.InverseTransformPoint(vector3);
-                this.angleBetween1 = Mathf.Atan2(vector4.x, vector4.z) * 57.29578f;
+                Vector3 aim = new Vector3(0.582f, 0.735f, 0f);
+                aim.z = base.transform.position.z + 50f;
+                Vector3 localAim = base.transform.InverseTransformPoint(aim);
+                this.angleBetween1 = Mathf.Atan2(localAim.x, localAim.z) * 57.29578f;
                 // Without the wheel, the divisor is 60, so 30 degrees gives 0.5 steer.
                 steerInput = Mathf.Clamp(this.angleBetween1 / 60f, -1f, 1f);
             }
@@ -130,8 +130,8 @@ public class MobileCarController : CarController
                 if (toFollow)
                 {
                     toFollow.transform.position = position;
-                    Vector3 vector5 = base.transform.InverseTransformPoint(toFollow.transform.position);
-                    this.angleBetween1 = Mathf.Atan2(vector5.x, vector5.z) * 57.29578f;
+                    Vector3 localTarget = base.transform.InverseTransformPoint(toFollow.transform.position);
+                    this.angleBetween1 = Mathf.Atan2(localTarget.x, localTarget.z) * 57.29578f;
                 }
                 else
                 {
@@ -186,8 +186,8 @@ public class MobileCarController : CarController
                     // The wheel angle is zeroed while lane-keeping, so the next touch starts from
                     // centre.
                     this.steeringWheelsteerAngle = 0f;
-                    float num2 = base.transform.eulerAngles.y;
-                    if (num2 > 358f || num2 < 2f)
+                    float heading = base.transform.eulerAngles.y;
+                    if (heading > 358f || heading < 2f)
                     {
                         steerInput = Mathf.Clamp(this.angleBetween1 / 60f, -1f, 1f);
                     }
@@ -216,8 +216,8 @@ public class MobileCarController : CarController
         }
         brakeInput = 0f;
         handbrakeInput = 0f;
-        bool flag = false;
-        bool flag2 = false;
+        bool gearUp = false;
+        bool gearDown = false;
         if (ApplicationModel.level == 0)
         {
             throttleInput = 1f;
@@ -254,39 +254,39 @@ public class MobileCarController : CarController
                         // Button steering turns harder at low speed: 100 below velo 10, 80 below
                         // 20, otherwise 60, plus velo/50. For example, velo 15 gives 80.3, which
                         // in button mode becomes a steer input of about 0.27.
-                        float d = 60f;
+                        float angle = 60f;
                         if (base.gameObject.GetComponent<Drivetrain>().velo < 20f)
                         {
-                            d = 80f;
+                            angle = 80f;
                         }
                         if (base.gameObject.GetComponent<Drivetrain>().velo < 10f)
                         {
-                            d = 100f;
+                            angle = 100f;
                         }
-                        d += drivetrain.velo / 50f;
-                        steeringWheelsteerAngle = d;
+                        angle += drivetrain.velo / 50f;
+                        steeringWheelsteerAngle = angle;
                         this.left_released = false;
-                        Color color2 = left.texture.color;
-                        color2.a = left.alphaButtonDown;
-                        left.texture.color = color2;
+                        Color color = left.texture.color;
+                        color.a = left.alphaButtonDown;
+                        left.texture.color = color;
                     }
                     if (touch.phase != TouchPhase.Canceled && !(right == null) && !(right.texture == null) && right.texture.HitTest(touch.position))
                     {
-                        float d2 = 60f;
+                        float angle = 60f;
                         if (base.gameObject.GetComponent<Drivetrain>().velo < 20f)
                         {
-                            d2 = 80f;
+                            angle = 80f;
                         }
                         if (base.gameObject.GetComponent<Drivetrain>().velo < 10f)
                         {
-                            d2 = 100f;
+                            angle = 100f;
                         }
-                        d2 += drivetrain.velo / 50f;
-                        steeringWheelsteerAngle = -d2;
+                        angle += drivetrain.velo / 50f;
+                        steeringWheelsteerAngle = -angle;
                         this.right_released = false;
-                        Color color3 = right.texture.color;
-                        color3.a = right.alphaButtonDown;
-                        right.texture.color = color3;
+                        Color color = right.texture.color;
+                        color.a = right.alphaButtonDown;
+                        right.texture.color = color;
                     }
                 }
                 if (touch.phase != TouchPhase.Canceled && !(brakeButton == null) && !(brakeButton.texture == null) && brakeButton.texture.HitTest(touch.position))
@@ -301,34 +301,34 @@ public class MobileCarController : CarController
                     }
                     else
                     {
-                        Color color4 = brakeButton.texture.color;
-                        color4.a = brakeButton.alphaButtonDown;
-                        brakeButton.texture.color = color4;
+                        Color color = brakeButton.texture.color;
+                        color.a = brakeButton.alphaButtonDown;
+                        brakeButton.texture.color = color;
                     }
                 }
                 if (touch.phase != TouchPhase.Canceled && !(handbrakeButton == null) && !(handbrakeButton.texture == null) && handbrakeButton.texture.HitTest(touch.position))
                 {
                     // The horn sounds while any finger is on its button; it is cleared before the loop.
                     ApplicationModel.horn = true;
-                    Color color5 = handbrakeButton.texture.color;
-                    color5.a = handbrakeButton.alphaButtonDown;
-                    handbrakeButton.texture.color = color5;
+                    Color color = handbrakeButton.texture.color;
+                    color.a = handbrakeButton.alphaButtonDown;
+                    handbrakeButton.texture.color = color;
                 }
                 // Only TouchPhase.Began shifts, so holding the button does not shift again every
                 // frame.
                 if (touch.phase == TouchPhase.Began && !(gearUpButton == null) && !(gearUpButton.texture == null) && gearUpButton.texture.HitTest(touch.position))
                 {
-                    flag = true;
-                    Color color6 = gearUpButton.texture.color;
-                    color6.a = gearUpButton.alphaButtonDown;
-                    gearUpButton.texture.color = color6;
+                    gearUp = true;
+                    Color color = gearUpButton.texture.color;
+                    color.a = gearUpButton.alphaButtonDown;
+                    gearUpButton.texture.color = color;
                 }
                 if (touch.phase == TouchPhase.Began && !(gearDownButton == null) && !(gearDownButton.texture == null) && gearDownButton.texture.HitTest(touch.position))
                 {
-                    flag2 = true;
-                    Color color15 = gearDownButton.texture.color;
-                    color15.a = gearDownButton.alphaButtonDown;
-                    gearDownButton.texture.color = color15;
+                    gearDown = true;
+                    Color color = gearDownButton.texture.color;
+                    color.a = gearDownButton.alphaButtonDown;
+                    gearDownButton.texture.color = color;
                 }
                 // Touching either steer button marks steering as active, which turns off
                 // lane-keeping in the next call.
@@ -339,64 +339,64 @@ public class MobileCarController : CarController
             }
             targetGear = drivetrain.gear;
             // This shifts at most one gear per frame, and only when exactly one shift flag is set.
-            if (flag && !flag2)
+            if (gearUp && !gearDown)
             {
                 targetGear++;
             }
-            else if (flag2 && !flag)
+            else if (gearDown && !gearUp)
             {
                 targetGear--;
             }
             if (throttleButton != null && throttleButton.texture != null && throttleInput < Mathf.Epsilon)
             {
-                Color color7 = throttleButton.texture.color;
-                color7.a = throttleButton.alphaButtonReleased;
-                throttleButton.texture.color = color7;
+                Color color = throttleButton.texture.color;
+                color.a = throttleButton.alphaButtonReleased;
+                throttleButton.texture.color = color;
             }
             if (left != null && left.texture != null && this.left_released)
             {
-                Color color8 = left.texture.color;
-                color8.a = left.alphaButtonReleased;
-                left.texture.color = color8;
+                Color color = left.texture.color;
+                color.a = left.alphaButtonReleased;
+                left.texture.color = color;
             }
             if (right != null && right.texture != null && this.right_released)
             {
-                Color color9 = right.texture.color;
-                color9.a = right.alphaButtonReleased;
-                right.texture.color = color9;
+                Color color = right.texture.color;
+                color.a = right.alphaButtonReleased;
+                right.texture.color = color;
             }
             if (horn != null && horn.texture != null)
             {
-                Color color10 = horn.texture.color;
-                color10.a = horn.alphaButtonReleased;
-                horn.texture.color = color10;
+                Color color = horn.texture.color;
+                color.a = horn.alphaButtonReleased;
+                horn.texture.color = color;
             }
             if (brakeButton != null && brakeButton.texture != null)
             {
                 if ((ApplicationModel.auto_acc == 0 || ApplicationModel.steering_mode == 1) && brakeInput < Mathf.Epsilon)
                 {
-                    Color color11 = brakeButton.texture.color;
-                    color11.a = brakeButton.alphaButtonReleased;
-                    brakeButton.texture.color = color11;
+                    Color color = brakeButton.texture.color;
+                    color.a = brakeButton.alphaButtonReleased;
+                    brakeButton.texture.color = color;
                 }
             }
             if (handbrakeButton != null && handbrakeButton.texture != null && !ApplicationModel.horn)
             {
-                Color color12 = handbrakeButton.texture.color;
-                color12.a = handbrakeButton.alphaButtonReleased;
-                handbrakeButton.texture.color = color12;
+                Color color = handbrakeButton.texture.color;
+                color.a = handbrakeButton.alphaButtonReleased;
+                handbrakeButton.texture.color = color;
             }
-            if (gearUpButton != null && gearUpButton.texture != null && !flag)
+            if (gearUpButton != null && gearUpButton.texture != null && !gearUp)
             {
-                Color color13 = gearUpButton.texture.color;
-                color13.a = gearUpButton.alphaButtonReleased;
-                gearUpButton.texture.color = color13;
+                Color color = gearUpButton.texture.color;
+                color.a = gearUpButton.alphaButtonReleased;
+                gearUpButton.texture.color = color;
             }
-            if (gearDownButton != null && gearDownButton.texture != null && !flag2)
+            if (gearDownButton != null && gearDownButton.texture != null && !gearDown)
             {
-                Color color14 = gearDownButton.texture.color;
-                color14.a = gearDownButton.alphaButtonReleased;
-                gearDownButton.texture.color = color14;
+                Color color = gearDownButton.texture.color;
+                color.a = gearDownButton.alphaButtonReleased;
+                gearDownButton.texture.color = color;
             }
         }
         // This is the speed limiter, comparing velo scaled by 3.8 against max_speed. For example,
@@ -416,12 +416,12 @@ public class MobileCarController : CarController
     Rect ResizeGUI(Rect _rect)
     {
         float x = _rect.width / 800;
-        float num = x * Screen.width;
+        float width = x * Screen.width;
         float y = _rect.height / 600;
-        float num2 = y * Screen.height;
+        float height = y * Screen.height;
         this.rectX = _rect.x / 800 * Screen.width;
         this.rectY = _rect.y / 600 * Screen.height;
-        return new Rect(this.rectX, this.rectY, num, num2);
+        return new Rect(this.rectX, this.rectY, width, height);
     }
 
     void Awake()
@@ -461,16 +461,16 @@ public class MobileCarController : CarController
             // gives the turn direction. For example, an angle going from 30 to 40 right of centre
             // lowers the steer angle by 10. Drags within 20 pixels of the centre are ignored
             // because the angle is unstable there.
-            float num = Vector2.Angle(Vector2.up, this.touchPos - this.steeringWheelWheelCenter);
+            float angle = Vector2.Angle(Vector2.up, this.touchPos - this.steeringWheelWheelCenter);
             if (Vector2.Distance(this.touchPos, this.steeringWheelWheelCenter) > 20f)
             {
                 if (this.touchPos.x > this.steeringWheelWheelCenter.x)
                 {
-                    this.steeringWheelsteerAngle -= num - this.steeringWheelOldAngle;
+                    this.steeringWheelsteerAngle -= angle - this.steeringWheelOldAngle;
                 }
                 else
                 {
-                    this.steeringWheelsteerAngle += num - this.steeringWheelOldAngle;
+                    this.steeringWheelsteerAngle += angle - this.steeringWheelOldAngle;
                 }
             }
             // Keeps the drag angle within ±steeringWheelMaximumSteerAngle, which is 270 by
@@ -483,36 +483,36 @@ public class MobileCarController : CarController
             {
                 this.steeringWheelsteerAngle = -steeringWheelMaximumSteerAngle;
             }
-            this.steeringWheelOldAngle = num;
+            this.steeringWheelOldAngle = angle;
         }
         else
         {
-            foreach (Touch touch2 in Input.touches)
+            foreach (Touch touch in Input.touches)
             {
                 // The touch y is flipped into GUI space before testing against the wheel rect.
-                if (touch2.phase == TouchPhase.Began && this.steeringWheelTextureRect.Contains(new Vector2(touch2.position.x, (Screen.height - touch2.position.y))))
+                if (touch.phase == TouchPhase.Began && this.steeringWheelTextureRect.Contains(new Vector2(touch.position.x, (Screen.height - touch.position.y))))
                 {
                     steeringWheelIsTouching = true;
-                    this.steeringWheelOldAngle = Vector2.Angle(Vector2.up, touch2.position - this.steeringWheelWheelCenter);
-                    this.touchId = touch2.fingerId;
+                    this.steeringWheelOldAngle = Vector2.Angle(Vector2.up, touch.position - this.steeringWheelWheelCenter);
+                    this.touchId = touch.fingerId;
                 }
             }
             // Returns the wheel to centre at steeringWheelResetPosSpeed degrees per second, so 200
             // at 60 fps is about 3.3 per frame. It snaps to zero when one step would overshoot.
             if (!Mathf.Approximately(0f, this.steeringWheelsteerAngle))
             {
-                float num2 = this.steeringWheelResetPosSpeed * Time.deltaTime;
-                if (Mathf.Abs(num2) > Mathf.Abs(this.steeringWheelsteerAngle))
+                float step = this.steeringWheelResetPosSpeed * Time.deltaTime;
+                if (Mathf.Abs(step) > Mathf.Abs(this.steeringWheelsteerAngle))
                 {
                     this.steeringWheelsteerAngle = 0f;
                 }
                 else if (this.steeringWheelsteerAngle > 0f)
                 {
-                    this.steeringWheelsteerAngle -= num2;
+                    this.steeringWheelsteerAngle -= step;
                 }
                 else
                 {
-                    this.steeringWheelsteerAngle += num2;
+                    this.steeringWheelsteerAngle += step;
                 }
             }
         }
@@ -561,9 +561,9 @@ public class MobileCarController : CarController
             // plus the cosine to the contact normal). For example, speed 10 head-on gives 1.0 and
             // counts as a crash, while speed 10 at cosine 0.2 gives 0.5. Speeds of 8 or below can
             // never pass 0.8.
-            float num = Mathf.Clamp01(collInfo.relativeVelocity.magnitude * 0.1f);
-            num *= Mathf.Clamp01(0.3f + Mathf.Abs(Vector3.Dot(collInfo.relativeVelocity.normalized, collInfo.contacts[0].normal)));
-            if (num > 0.8f && base.gameObject == ApplicationModel.car && ApplicationModel.level == 1)
+            float impact = Mathf.Clamp01(collInfo.relativeVelocity.magnitude * 0.1f);
+            impact *= Mathf.Clamp01(0.3f + Mathf.Abs(Vector3.Dot(collInfo.relativeVelocity.normalized, collInfo.contacts[0].normal)));
+            if (impact > 0.8f && base.gameObject == ApplicationModel.car && ApplicationModel.level == 1)
             {
                 ApplicationModel.isCrashed = true;
             }
