@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Runtime.CompilerServices;
 using System;
 
 /// <summary>
@@ -90,12 +89,12 @@ public class MobileCarController : CarController
                 if (ApplicationModel.level == 0)
                 {
                     Vector3 aim = new Vector3(0.582f, 0.735f, 0f);
-                    aim.z = base.transform.position.z + 50f;
-                    Vector3 localAim = base.transform.InverseTransformPoint(aim);
+                    aim.z = transform.position.z + 50f;
+                    Vector3 localAim = transform.InverseTransformPoint(aim);
                     // 57.29578 converts radians to degrees. Dividing by 50 means a 50-degree
                     // offset gives full lock and 25 degrees gives 0.5.
-                    this.angleBetween1 = Mathf.Atan2(localAim.x, localAim.z) * 57.29578f;
-                    steerInput = Mathf.Clamp(this.angleBetween1 / 50f, -1f, 1f);
+                    angleBetween1 = Mathf.Atan2(localAim.x, localAim.z) * 57.29578f;
+                    steerInput = Mathf.Clamp(angleBetween1 / 50f, -1f, 1f);
                 }
                 else if (ApplicationModel.level == 1)
                 {
@@ -109,11 +108,11 @@ public class MobileCarController : CarController
             else if (ApplicationModel.level == 0)
             {
                 Vector3 aim = new Vector3(0.582f, 0.735f, 0f);
-                aim.z = base.transform.position.z + 50f;
-                Vector3 localAim = base.transform.InverseTransformPoint(aim);
-                this.angleBetween1 = Mathf.Atan2(localAim.x, localAim.z) * 57.29578f;
+                aim.z = transform.position.z + 50f;
+                Vector3 localAim = transform.InverseTransformPoint(aim);
+                angleBetween1 = Mathf.Atan2(localAim.x, localAim.z) * 57.29578f;
                 // Without the wheel, the divisor is 60, so 30 degrees gives 0.5 steer.
-                steerInput = Mathf.Clamp(this.angleBetween1 / 60f, -1f, 1f);
+                steerInput = Mathf.Clamp(angleBetween1 / 60f, -1f, 1f);
             }
             else if (ApplicationModel.level == 1)
             {
@@ -125,17 +124,17 @@ public class MobileCarController : CarController
                 // The target is moved to the car's own x and z_collider ahead along world z. This
                 // means angleBetween1 measures only how far the car's heading has turned away from
                 // the track axis, and the lane-keeping below steers that back to zero.
-                position.z = base.gameObject.transform.position.z + z_collider;
-                position.x = base.gameObject.transform.position.x;
+                position.z = gameObject.transform.position.z + z_collider;
+                position.x = gameObject.transform.position.x;
                 if (toFollow)
                 {
                     toFollow.transform.position = position;
-                    Vector3 localTarget = base.transform.InverseTransformPoint(toFollow.transform.position);
-                    this.angleBetween1 = Mathf.Atan2(localTarget.x, localTarget.z) * 57.29578f;
+                    Vector3 localTarget = transform.InverseTransformPoint(toFollow.transform.position);
+                    angleBetween1 = Mathf.Atan2(localTarget.x, localTarget.z) * 57.29578f;
                 }
                 else
                 {
-                    this.angleBetween1 = 0f;
+                    angleBetween1 = 0f;
                 }
                 if (ApplicationModel.steering_mode == 2)
                 {
@@ -153,8 +152,8 @@ public class MobileCarController : CarController
                 }
                 if (steeringWheelIsTouching)
                 {
-                    this.level_car = false;
-                    base.GetComponent<Rigidbody>().angularDrag = 0f;
+                    level_car = false;
+                    GetComponent<Rigidbody>().angularDrag = 0f;
                     if (ApplicationModel.steering_mode == 0)
                     {
                         steerInput = Mathf.Clamp(-steeringWheelsteerAngle / 300.0f, -1.0f, 1.0f);
@@ -178,24 +177,24 @@ public class MobileCarController : CarController
                             steerInput = -0.3f;
                         }
                     }
-                    this.updated_x_pos_of_target = false;
+                    updated_x_pos_of_target = false;
                 }
                 else
                 {
-                    this.smoothInput = false;
+                    smoothInput = false;
                     // The wheel angle is zeroed while lane-keeping, so the next touch starts from
                     // centre.
-                    this.steeringWheelsteerAngle = 0f;
-                    float heading = base.transform.eulerAngles.y;
+                    steeringWheelsteerAngle = 0f;
+                    float heading = transform.eulerAngles.y;
                     if (heading > 358f || heading < 2f)
                     {
-                        steerInput = Mathf.Clamp(this.angleBetween1 / 60f, -1f, 1f);
+                        steerInput = Mathf.Clamp(angleBetween1 / 60f, -1f, 1f);
                     }
                     else
                     {
-                        steerInput = Mathf.Clamp(this.angleBetween1 / 60f, -1f, 1f);
+                        steerInput = Mathf.Clamp(angleBetween1 / 60f, -1f, 1f);
                     }
-                    base.GetComponent<Rigidbody>().angularDrag = 5f;
+                    GetComponent<Rigidbody>().angularDrag = 5f;
                 }
             }
             else
@@ -224,8 +223,8 @@ public class MobileCarController : CarController
         }
         // Both flags start each frame as released. A touch on a steer button clears them, and
         // OnGUI reads them to end button steering.
-        this.left_released = true;
-        this.right_released = true;
+        left_released = true;
+        right_released = true;
         if (ApplicationModel.steering_mode == 0)
         {
             steeringWheelIsTouching = false;
@@ -233,14 +232,14 @@ public class MobileCarController : CarController
         // When this is not the player car, no touches are read and the gear stays unchanged.
         targetGear = drivetrain.gear;
         // Only the player car reads touch input.
-        if (base.gameObject == ApplicationModel.car)
+        if (gameObject == ApplicationModel.car)
         {
             int touchCount = Input.touchCount;
             ApplicationModel.horn = false;
             for (int i = 0; i < touchCount; i++)
             {
                 Touch touch = Input.GetTouch(i);
-                if (touch.phase != TouchPhase.Canceled && !(throttleButton == null) && !(throttleButton.texture == null) && throttleButton.texture.HitTest(touch.position))
+                if (touch.phase != TouchPhase.Canceled && throttleButton != null && throttleButton.texture != null && throttleButton.texture.HitTest(touch.position))
                 {
                     throttleInput = 1.0f;
                     Color color = throttleButton.texture.color;
@@ -249,47 +248,47 @@ public class MobileCarController : CarController
                 }
                 if (ApplicationModel.steering_mode == 0)
                 {
-                    if (touch.phase != TouchPhase.Canceled && !(left == null) && !(left.texture == null) && left.texture.HitTest(touch.position))
+                    if (touch.phase != TouchPhase.Canceled && left != null && left.texture != null && left.texture.HitTest(touch.position))
                     {
                         // Button steering turns harder at low speed: 100 below velo 10, 80 below
                         // 20, otherwise 60, plus velo/50. For example, velo 15 gives 80.3, which
                         // in button mode becomes a steer input of about 0.27.
                         float angle = 60f;
-                        if (base.gameObject.GetComponent<Drivetrain>().velo < 20f)
+                        if (gameObject.GetComponent<Drivetrain>().velo < 20f)
                         {
                             angle = 80f;
                         }
-                        if (base.gameObject.GetComponent<Drivetrain>().velo < 10f)
+                        if (gameObject.GetComponent<Drivetrain>().velo < 10f)
                         {
                             angle = 100f;
                         }
                         angle += drivetrain.velo / 50f;
                         steeringWheelsteerAngle = angle;
-                        this.left_released = false;
+                        left_released = false;
                         Color color = left.texture.color;
                         color.a = left.alphaButtonDown;
                         left.texture.color = color;
                     }
-                    if (touch.phase != TouchPhase.Canceled && !(right == null) && !(right.texture == null) && right.texture.HitTest(touch.position))
+                    if (touch.phase != TouchPhase.Canceled && right != null && right.texture != null && right.texture.HitTest(touch.position))
                     {
                         float angle = 60f;
-                        if (base.gameObject.GetComponent<Drivetrain>().velo < 20f)
+                        if (gameObject.GetComponent<Drivetrain>().velo < 20f)
                         {
                             angle = 80f;
                         }
-                        if (base.gameObject.GetComponent<Drivetrain>().velo < 10f)
+                        if (gameObject.GetComponent<Drivetrain>().velo < 10f)
                         {
                             angle = 100f;
                         }
                         angle += drivetrain.velo / 50f;
                         steeringWheelsteerAngle = -angle;
-                        this.right_released = false;
+                        right_released = false;
                         Color color = right.texture.color;
                         color.a = right.alphaButtonDown;
                         right.texture.color = color;
                     }
                 }
-                if (touch.phase != TouchPhase.Canceled && !(brakeButton == null) && !(brakeButton.texture == null) && brakeButton.texture.HitTest(touch.position))
+                if (touch.phase != TouchPhase.Canceled && brakeButton != null && brakeButton.texture != null && brakeButton.texture.HitTest(touch.position))
                 {
                     brakeInput = 1f;
                     // Brake zeroes throttle set by earlier touches. With auto-acceleration on, a
@@ -306,7 +305,7 @@ public class MobileCarController : CarController
                         brakeButton.texture.color = color;
                     }
                 }
-                if (touch.phase != TouchPhase.Canceled && !(handbrakeButton == null) && !(handbrakeButton.texture == null) && handbrakeButton.texture.HitTest(touch.position))
+                if (touch.phase != TouchPhase.Canceled && handbrakeButton != null && handbrakeButton.texture != null && handbrakeButton.texture.HitTest(touch.position))
                 {
                     // The horn sounds while any finger is on its button; it is cleared before the loop.
                     ApplicationModel.horn = true;
@@ -316,14 +315,14 @@ public class MobileCarController : CarController
                 }
                 // Only TouchPhase.Began shifts, so holding the button does not shift again every
                 // frame.
-                if (touch.phase == TouchPhase.Began && !(gearUpButton == null) && !(gearUpButton.texture == null) && gearUpButton.texture.HitTest(touch.position))
+                if (touch.phase == TouchPhase.Began && gearUpButton != null && gearUpButton.texture != null && gearUpButton.texture.HitTest(touch.position))
                 {
                     gearUp = true;
                     Color color = gearUpButton.texture.color;
                     color.a = gearUpButton.alphaButtonDown;
                     gearUpButton.texture.color = color;
                 }
-                if (touch.phase == TouchPhase.Began && !(gearDownButton == null) && !(gearDownButton.texture == null) && gearDownButton.texture.HitTest(touch.position))
+                if (touch.phase == TouchPhase.Began && gearDownButton != null && gearDownButton.texture != null && gearDownButton.texture.HitTest(touch.position))
                 {
                     gearDown = true;
                     Color color = gearDownButton.texture.color;
@@ -332,7 +331,7 @@ public class MobileCarController : CarController
                 }
                 // Touching either steer button marks steering as active, which turns off
                 // lane-keeping in the next call.
-                if (!(right == null) && !(right.texture == null) && right.texture.HitTest(touch.position) || !(left == null) && !(left.texture == null) && left.texture.HitTest(touch.position))
+                if (right != null && right.texture != null && right.texture.HitTest(touch.position) || left != null && left.texture != null && left.texture.HitTest(touch.position))
                 {
                     steeringWheelIsTouching = true;
                 }
@@ -353,13 +352,13 @@ public class MobileCarController : CarController
                 color.a = throttleButton.alphaButtonReleased;
                 throttleButton.texture.color = color;
             }
-            if (left != null && left.texture != null && this.left_released)
+            if (left != null && left.texture != null && left_released)
             {
                 Color color = left.texture.color;
                 color.a = left.alphaButtonReleased;
                 left.texture.color = color;
             }
-            if (right != null && right.texture != null && this.right_released)
+            if (right != null && right.texture != null && right_released)
             {
                 Color color = right.texture.color;
                 color.a = right.alphaButtonReleased;
@@ -402,7 +401,7 @@ public class MobileCarController : CarController
         // This is the speed limiter, comparing velo scaled by 3.8 against max_speed. For example,
         // with max_speed 190 it triggers above velo 50, and then throttle drops to 0.1 with the
         // clutch mostly disengaged.
-        if (base.GetComponent<spcification>().max_speed < drivetrain.velo * 3.8f)
+        if (GetComponent<spcification>().max_speed < drivetrain.velo * 3.8f)
         {
             clutchInput = 0.95f;
             throttleInput = 0.1f;
@@ -419,27 +418,27 @@ public class MobileCarController : CarController
         float width = x * Screen.width;
         float y = _rect.height / 600;
         float height = y * Screen.height;
-        this.rectX = _rect.x / 800 * Screen.width;
-        this.rectY = _rect.y / 600 * Screen.height;
-        return new Rect(this.rectX, this.rectY, width, height);
+        rectX = _rect.x / 800 * Screen.width;
+        rectY = _rect.y / 600 * Screen.height;
+        return new Rect(rectX, rectY, width, height);
     }
 
     void Awake()
     {
-        base.GetComponent<Axles>().rearAxle.sidewaysGripFactor = 2f;
-        base.GetComponent<Axles>().frontAxle.sidewaysGripFactor = 2f;
-        base.GetComponent<Axles>().rearAxle.forwardGripFactor = 1f;
-        base.GetComponent<Axles>().frontAxle.forwardGripFactor = 1f;
-        this.ABS = false;
-        this.TCS = false;
-        this.isComp = false;
+        GetComponent<Axles>().rearAxle.sidewaysGripFactor = 2f;
+        GetComponent<Axles>().frontAxle.sidewaysGripFactor = 2f;
+        GetComponent<Axles>().rearAxle.forwardGripFactor = 1f;
+        GetComponent<Axles>().frontAxle.forwardGripFactor = 1f;
+        ABS = false;
+        TCS = false;
+        isComp = false;
         steeringWheelIsTouching = false;
-        this.steeringWheelTextureRect = ResizeGUI(new Rect(steeringWheelGuiScale - 160, Screen.height - steeringWheelGuiScale - 130, steeringWheelGuiScale, steeringWheelGuiScale));
+        steeringWheelTextureRect = ResizeGUI(new Rect(steeringWheelGuiScale - 160, Screen.height - steeringWheelGuiScale - 130, steeringWheelGuiScale, steeringWheelGuiScale));
         // GUI rects measure y from the top, while touch positions measure from the bottom, so the
         // centre's y is flipped into touch space.
-        this.steeringWheelWheelCenter = new Vector2(steeringWheelTextureRect.x + steeringWheelTextureRect.width * 0.5f, Screen.height - steeringWheelTextureRect.y - steeringWheelTextureRect.height * 0.5f);
-        this.steeringWheelsteerAngle = 0f;
-        this.isWheel = false;
+        steeringWheelWheelCenter = new Vector2(steeringWheelTextureRect.x + steeringWheelTextureRect.width * 0.5f, Screen.height - steeringWheelTextureRect.y - steeringWheelTextureRect.height * 0.5f);
+        steeringWheelsteerAngle = 0f;
+        isWheel = false;
     }
 
     void SteeringWheelControlling()
@@ -448,9 +447,9 @@ public class MobileCarController : CarController
         {
             foreach (Touch touch in Input.touches)
             {
-                if (touch.fingerId == this.touchId)
+                if (touch.fingerId == touchId)
                 {
-                    this.touchPos = touch.position;
+                    touchPos = touch.position;
                     if (touch.phase == TouchPhase.Canceled || touch.phase == TouchPhase.Ended)
                     {
                         steeringWheelIsTouching = false;
@@ -461,58 +460,58 @@ public class MobileCarController : CarController
             // gives the turn direction. For example, an angle going from 30 to 40 right of centre
             // lowers the steer angle by 10. Drags within 20 pixels of the centre are ignored
             // because the angle is unstable there.
-            float angle = Vector2.Angle(Vector2.up, this.touchPos - this.steeringWheelWheelCenter);
-            if (Vector2.Distance(this.touchPos, this.steeringWheelWheelCenter) > 20f)
+            float angle = Vector2.Angle(Vector2.up, touchPos - steeringWheelWheelCenter);
+            if (Vector2.Distance(touchPos, steeringWheelWheelCenter) > 20f)
             {
-                if (this.touchPos.x > this.steeringWheelWheelCenter.x)
+                if (touchPos.x > steeringWheelWheelCenter.x)
                 {
-                    this.steeringWheelsteerAngle -= angle - this.steeringWheelOldAngle;
+                    steeringWheelsteerAngle -= angle - steeringWheelOldAngle;
                 }
                 else
                 {
-                    this.steeringWheelsteerAngle += angle - this.steeringWheelOldAngle;
+                    steeringWheelsteerAngle += angle - steeringWheelOldAngle;
                 }
             }
             // Keeps the drag angle within ±steeringWheelMaximumSteerAngle, which is 270 by
             // default.
-            if (this.steeringWheelsteerAngle > steeringWheelMaximumSteerAngle)
+            if (steeringWheelsteerAngle > steeringWheelMaximumSteerAngle)
             {
-                this.steeringWheelsteerAngle = steeringWheelMaximumSteerAngle;
+                steeringWheelsteerAngle = steeringWheelMaximumSteerAngle;
             }
-            else if (this.steeringWheelsteerAngle < -steeringWheelMaximumSteerAngle)
+            else if (steeringWheelsteerAngle < -steeringWheelMaximumSteerAngle)
             {
-                this.steeringWheelsteerAngle = -steeringWheelMaximumSteerAngle;
+                steeringWheelsteerAngle = -steeringWheelMaximumSteerAngle;
             }
-            this.steeringWheelOldAngle = angle;
+            steeringWheelOldAngle = angle;
         }
         else
         {
             foreach (Touch touch in Input.touches)
             {
                 // The touch y is flipped into GUI space before testing against the wheel rect.
-                if (touch.phase == TouchPhase.Began && this.steeringWheelTextureRect.Contains(new Vector2(touch.position.x, (Screen.height - touch.position.y))))
+                if (touch.phase == TouchPhase.Began && steeringWheelTextureRect.Contains(new Vector2(touch.position.x, (Screen.height - touch.position.y))))
                 {
                     steeringWheelIsTouching = true;
-                    this.steeringWheelOldAngle = Vector2.Angle(Vector2.up, touch.position - this.steeringWheelWheelCenter);
-                    this.touchId = touch.fingerId;
+                    steeringWheelOldAngle = Vector2.Angle(Vector2.up, touch.position - steeringWheelWheelCenter);
+                    touchId = touch.fingerId;
                 }
             }
             // Returns the wheel to centre at steeringWheelResetPosSpeed degrees per second, so 200
             // at 60 fps is about 3.3 per frame. It snaps to zero when one step would overshoot.
-            if (!Mathf.Approximately(0f, this.steeringWheelsteerAngle))
+            if (!Mathf.Approximately(0f, steeringWheelsteerAngle))
             {
-                float step = this.steeringWheelResetPosSpeed * Time.deltaTime;
-                if (Mathf.Abs(step) > Mathf.Abs(this.steeringWheelsteerAngle))
+                float step = steeringWheelResetPosSpeed * Time.deltaTime;
+                if (Mathf.Abs(step) > Mathf.Abs(steeringWheelsteerAngle))
                 {
-                    this.steeringWheelsteerAngle = 0f;
+                    steeringWheelsteerAngle = 0f;
                 }
-                else if (this.steeringWheelsteerAngle > 0f)
+                else if (steeringWheelsteerAngle > 0f)
                 {
-                    this.steeringWheelsteerAngle -= step;
+                    steeringWheelsteerAngle -= step;
                 }
                 else
                 {
-                    this.steeringWheelsteerAngle += step;
+                    steeringWheelsteerAngle += step;
                 }
             }
         }
@@ -520,41 +519,41 @@ public class MobileCarController : CarController
 
     void OnGUI()
     {
-        if (!this.isComp && ApplicationModel.level == 1)
+        if (!isComp && ApplicationModel.level == 1)
         {
             // In button mode, steering ends once neither steer button was held in the last input
             // pass.
-            if (this.right_released && this.left_released && ApplicationModel.steering_mode == 0)
+            if (right_released && left_released && ApplicationModel.steering_mode == 0)
             {
                 steeringWheelIsTouching = false;
             }
-            this.steeringWheelGuiScale = scale_widht(320);
+            steeringWheelGuiScale = scale_widht(320);
             if (texture_menu != null)
             {
-                texture_menu.pixelInset = new Rect(0f, 0f, (float)scale_widht(120), (float)scale_widht(65));
+                texture_menu.pixelInset = new Rect(0f, 0f, scale_widht(120), scale_widht(65));
             }
             // The wheel rect and centre are recomputed on every GUI pass so they track the current
             // screen size.
-            this.steeringWheelTextureRect = new Rect(steeringWheelGuiScale - scale_widht(200), Screen.height - steeringWheelGuiScale - scale_height(100), steeringWheelGuiScale, steeringWheelGuiScale);
-            this.steeringWheelWheelCenter = new Vector2(steeringWheelTextureRect.x + steeringWheelTextureRect.width * 0.5f, Screen.height - steeringWheelTextureRect.y - steeringWheelTextureRect.height * 0.5f);
+            steeringWheelTextureRect = new Rect(steeringWheelGuiScale - scale_widht(200), Screen.height - steeringWheelGuiScale - scale_height(100), steeringWheelGuiScale, steeringWheelGuiScale);
+            steeringWheelWheelCenter = new Vector2(steeringWheelTextureRect.x + steeringWheelTextureRect.width * 0.5f, Screen.height - steeringWheelTextureRect.y - steeringWheelTextureRect.height * 0.5f);
             Matrix4x4 matrix = GUI.matrix;
             // The rotation is applied to GUI.matrix and restored afterwards so that only the wheel
             // texture is drawn rotated.
-            GUIUtility.RotateAroundPivot(-this.steeringWheelsteerAngle, this.steeringWheelTextureRect.center + this.steeringWheelPivotPos);
+            GUIUtility.RotateAroundPivot(-steeringWheelsteerAngle, steeringWheelTextureRect.center + steeringWheelPivotPos);
             if (ApplicationModel.steering_mode == 1)
             {
                 // The wheel is drawn only in steering mode 1, although dragging is processed in
                 // every mode.
-                GUI.DrawTexture(this.steeringWheelTextureRect, this.steeringWheelTexture);
+                GUI.DrawTexture(steeringWheelTextureRect, steeringWheelTexture);
             }
             GUI.matrix = matrix;
-            this.SteeringWheelControlling();
+            SteeringWheelControlling();
         }
     }
 
     private void OnCollisionEnter(Collision collInfo)
     {
-        if (base.gameObject == ApplicationModel.car) ApplicationModel.is_colliding = true;
+        if (gameObject == ApplicationModel.car) ApplicationModel.is_colliding = true;
         if (collInfo.contacts.Length > 0)
         {
             // Impact strength is relative speed times 0.1, weighted by how head-on the hit is (0.3
@@ -563,7 +562,7 @@ public class MobileCarController : CarController
             // never pass 0.8.
             float impact = Mathf.Clamp01(collInfo.relativeVelocity.magnitude * 0.1f);
             impact *= Mathf.Clamp01(0.3f + Mathf.Abs(Vector3.Dot(collInfo.relativeVelocity.normalized, collInfo.contacts[0].normal)));
-            if (impact > 0.8f && base.gameObject == ApplicationModel.car && ApplicationModel.level == 1)
+            if (impact > 0.8f && gameObject == ApplicationModel.car && ApplicationModel.level == 1)
             {
                 ApplicationModel.isCrashed = true;
             }
@@ -578,18 +577,18 @@ public class MobileCarController : CarController
     /// </summary>
     void OnCollisionExit(Collision other)
     {
-        if (base.gameObject == ApplicationModel.car) ApplicationModel.is_colliding = false;
+        if (gameObject == ApplicationModel.car) ApplicationModel.is_colliding = false;
     }
 
     void OnCollisionStay(Collision other)
     {
-        if (base.gameObject == ApplicationModel.car) ApplicationModel.is_colliding = true;
+        if (gameObject == ApplicationModel.car) ApplicationModel.is_colliding = true;
     }
 
     void OnTriggerEnter(Collider other)
     {
         // Only the player car entering a "next_part" trigger advances the track.
-        if (ApplicationModel.car == base.gameObject && other.gameObject.name == "next_part")
+        if (ApplicationModel.car == gameObject && other.gameObject.name == "next_part")
         {
             game_controller.next_part = true;
         }
@@ -599,15 +598,13 @@ public class MobileCarController : CarController
     {
         // Screen.width * input is integer arithmetic, so the division truncates. For example, 1920
         // * 320 / 1366 gives 449, scaling from a 1366-wide layout.
-        float num = Screen.width * input / 1366;
-        return (int)num;
+        return Screen.width * input / 1366;
     }
 
     int scale_height(int input)
     {
         // This scales from a 730-high layout with the same integer truncation. For example, 1080 *
         // 100 / 730 gives 147.
-        float num = Screen.height * input / 730;
-        return (int)num;
+        return Screen.height * input / 730;
     }
 }
