@@ -91,9 +91,9 @@ public class MobileCarController : CarController
                     Vector3 aim = new Vector3(0.582f, 0.735f, 0f);
                     aim.z = transform.position.z + 50f;
                     Vector3 localAim = transform.InverseTransformPoint(aim);
-                    // 57.29578 converts radians to degrees. Dividing by 50 means a 50-degree
-                    // offset gives full lock and 25 degrees gives 0.5.
-                    angleBetween1 = Mathf.Atan2(localAim.x, localAim.z) * 57.29578f;
+                    // Dividing by 50 means a 50-degree offset gives full lock and 25 degrees
+                    // gives 0.5.
+                    angleBetween1 = Mathf.Atan2(localAim.x, localAim.z) * Mathf.Rad2Deg;
                     steerInput = Mathf.Clamp(angleBetween1 / 50f, -1f, 1f);
                 }
                 else if (ApplicationModel.level == 1)
@@ -110,7 +110,7 @@ public class MobileCarController : CarController
                 Vector3 aim = new Vector3(0.582f, 0.735f, 0f);
                 aim.z = transform.position.z + 50f;
                 Vector3 localAim = transform.InverseTransformPoint(aim);
-                angleBetween1 = Mathf.Atan2(localAim.x, localAim.z) * 57.29578f;
+                angleBetween1 = Mathf.Atan2(localAim.x, localAim.z) * Mathf.Rad2Deg;
                 // Without the wheel, the divisor is 60, so 30 degrees gives 0.5 steer.
                 steerInput = Mathf.Clamp(angleBetween1 / 60f, -1f, 1f);
             }
@@ -130,7 +130,7 @@ public class MobileCarController : CarController
                 {
                     toFollow.transform.position = position;
                     Vector3 localTarget = transform.InverseTransformPoint(toFollow.transform.position);
-                    angleBetween1 = Mathf.Atan2(localTarget.x, localTarget.z) * 57.29578f;
+                    angleBetween1 = Mathf.Atan2(localTarget.x, localTarget.z) * Mathf.Rad2Deg;
                 }
                 else
                 {

@@ -54,7 +54,7 @@ public class MouseCarController : CarController
 		Vector3 aim = transform.position + transform.forward * look_ahead;
 		aim.x = target_1.position.x;
 		Vector3 local = transform.InverseTransformPoint(aim);
-		steerInput = Mathf.Clamp(Mathf.Atan2(local.x, local.z) * 57.29578f / 30f, -1f, 1f);
+		steerInput = Mathf.Clamp(Mathf.Atan2(local.x, local.z) * Mathf.Rad2Deg / 30f, -1f, 1f);
 		if (drivetrain.velo < traffic_speed)
 		{
 			throttleInput = 1f;
