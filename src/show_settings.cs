@@ -152,7 +152,7 @@ public class show_settings : MonoBehaviour
 
     void submision()
     {
-        GUI.DrawTexture(new Rect((int)(Screen.width / 2 - scale_widht(540) / 2), (int)(Screen.height / 2 - scale_height(600) / 2), scale_widht(540), scale_height(600)), circle_white_edge);
+        GUI.DrawTexture(new Rect(Screen.width / 2 - scale_widht(540) / 2, Screen.height / 2 - scale_height(600) / 2, scale_widht(540), scale_height(600)), circle_white_edge);
 
         text_style.fontSize = scale_widht(50);
         text_style.normal.textColor = Color.white;
@@ -165,17 +165,17 @@ public class show_settings : MonoBehaviour
         }
         if (!submitted)
         {
-            GUI.Box(new Rect((int)(Screen.width / 2) - scale_widht(360) / 2, (int)(Screen.height / 2 - scale_height(200)), scale_widht(360), scale_height(40)), "Name:", text_style);
-            GUI.DrawTexture(new Rect((int)(Screen.width / 2) - scale_widht(360) / 2, (int)(Screen.height / 2 - scale_height(110)), scale_widht(360), scale_height(4)), circle2);
+            GUI.Box(new Rect(Screen.width / 2 - scale_widht(360) / 2, Screen.height / 2 - scale_height(200), scale_widht(360), scale_height(40)), "Name:", text_style);
+            GUI.DrawTexture(new Rect(Screen.width / 2 - scale_widht(360) / 2, Screen.height / 2 - scale_height(110), scale_widht(360), scale_height(4)), circle2);
 
             text_field.fontSize = scale_widht(50);
             text_field.normal.textColor = Color.white;
 
-            playerName = GUI.TextField(new Rect((int)(Screen.width / 2) - scale_widht(360) / 2, (int)(Screen.height / 2 - scale_height(90)), scale_widht(360), scale_height(50)), playerName, 14, text_field);
-            GUI.DrawTexture(new Rect((int)(Screen.width / 2) - scale_widht(360) / 2, (int)(Screen.height / 2 - scale_height(10)), scale_widht(360), scale_height(4)), circle2);
+            playerName = GUI.TextField(new Rect(Screen.width / 2 - scale_widht(360) / 2, Screen.height / 2 - scale_height(90), scale_widht(360), scale_height(50)), playerName, 14, text_field);
+            GUI.DrawTexture(new Rect(Screen.width / 2 - scale_widht(360) / 2, Screen.height / 2 - scale_height(10), scale_widht(360), scale_height(4)), circle2);
 
             text_style.normal.textColor = Color.green;
-            if (GUI.Button(new Rect((int)(Screen.width / 2) - scale_widht(50), (int)(Screen.height / 2 + scale_height(60)), scale_widht(100), scale_height(120)), "Submit", text_style))
+            if (GUI.Button(new Rect(Screen.width / 2 - scale_widht(50), Screen.height / 2 + scale_height(60), scale_widht(100), scale_height(120)), "Submit", text_style))
             {
                 if (!playerName.Equals(string.Empty))
                 {
@@ -188,7 +188,7 @@ public class show_settings : MonoBehaviour
 
             text_style.fontSize = scale_widht(28);
             text_style.normal.textColor = Color.red;
-            if (GUI.Button(new Rect((int)(Screen.width / 2) - scale_widht(50), (int)(Screen.height / 2 + scale_height(130)), scale_widht(100), scale_height(120)), "Back", text_style))
+            if (GUI.Button(new Rect(Screen.width / 2 - scale_widht(50), Screen.height / 2 + scale_height(130), scale_widht(100), scale_height(120)), "Back", text_style))
             {
 
                 submit_result = false;
@@ -197,13 +197,12 @@ public class show_settings : MonoBehaviour
         else
         {
 
-            GUIStyle verticalScroll = style.horizontalScrollbar;
             var LD_highLow = LD.ToListHighToLow();
 
-            GUI.DrawTexture(new Rect((int)(Screen.width / 2) - scale_widht(360) / 2, (int)(Screen.height / 2 - scale_height(170)), scale_widht(360), scale_height(4)), circle2);
+            GUI.DrawTexture(new Rect(Screen.width / 2 - scale_widht(360) / 2, Screen.height / 2 - scale_height(170), scale_widht(360), scale_height(4)), circle2);
             if (LD_highLow == null)
             {
-                GUI.Box(new Rect((int)(Screen.width / 2) - scale_widht(360) / 2, (int)(Screen.height / 2 - scale_height(240)), scale_widht(360), scale_height(40)), "Loading...", text_style);
+                GUI.Box(new Rect(Screen.width / 2 - scale_widht(360) / 2, Screen.height / 2 - scale_height(240), scale_widht(360), scale_height(40)), "Loading...", text_style);
             }
 
             else
@@ -213,7 +212,7 @@ public class show_settings : MonoBehaviour
 
 
 
-                GUI.Box(new Rect((int)(Screen.width / 2) - scale_widht(360) / 2, (int)(Screen.height / 2 - scale_height(240)), scale_widht(360), scale_height(40)), "Top:", text_style);
+                GUI.Box(new Rect(Screen.width / 2 - scale_widht(360) / 2, Screen.height / 2 - scale_height(240), scale_widht(360), scale_height(40)), "Top:", text_style);
                 align_left.normal.textColor = Color.white;
                 align_right.normal.textColor = Color.white;
                 text_style.normal.textColor = Color.white;
@@ -232,11 +231,11 @@ public class show_settings : MonoBehaviour
                     text_style.fontSize = scale_widht(28);
 
                     align_left.normal.textColor = Color.yellow;
-                    GUI.Box(new Rect((int)(Screen.width / 2) - scale_widht(173), (int)(Screen.height / 2 - scale_height(190) + scale_height(i * 35)), scale_widht(200), scale_height(120)), (i) + string.Empty, align_left);
+                    GUI.Box(new Rect(Screen.width / 2 - scale_widht(173), Screen.height / 2 - scale_height(190) + scale_height(i * 35), scale_widht(200), scale_height(120)), (i) + string.Empty, align_left);
                     align_left.normal.textColor = Color.white;
                     var original = item.playerName.Replace("+", " ");
-                    GUI.Box(new Rect((int)(Screen.width / 2) - scale_widht(145), (int)(Screen.height / 2 - scale_height(190) + scale_height(i * 35)), scale_widht(200), scale_height(120)), original, align_left);
-                    GUI.Box(new Rect((int)(Screen.width / 2) - scale_widht(43), (int)(Screen.height / 2 - scale_height(190) + scale_height(i * 35)), scale_widht(200), scale_height(120)), item.score + string.Empty, align_right);
+                    GUI.Box(new Rect(Screen.width / 2 - scale_widht(145), Screen.height / 2 - scale_height(190) + scale_height(i * 35), scale_widht(200), scale_height(120)), original, align_left);
+                    GUI.Box(new Rect(Screen.width / 2 - scale_widht(43), Screen.height / 2 - scale_height(190) + scale_height(i * 35), scale_widht(200), scale_height(120)), item.score + string.Empty, align_right);
 
                     if (i >= count) break;
 
@@ -245,12 +244,12 @@ public class show_settings : MonoBehaviour
                 GUI.EndScrollView();
 
             }
-            GUI.DrawTexture(new Rect((int)(Screen.width / 2) - scale_widht(360) / 2, (int)(Screen.height / 2 + scale_height(160)), scale_widht(360), scale_height(4)), circle2);
+            GUI.DrawTexture(new Rect(Screen.width / 2 - scale_widht(360) / 2, Screen.height / 2 + scale_height(160), scale_widht(360), scale_height(4)), circle2);
 
             text_style.fontSize = scale_widht(40);
 
             text_style.normal.textColor = Color.green;
-            if (GUI.Button(new Rect((int)(Screen.width / 2) - scale_widht(50), (int)(Screen.height / 2 + scale_height(160)), scale_widht(100), scale_height(120)), "Back", text_style))
+            if (GUI.Button(new Rect(Screen.width / 2 - scale_widht(50), Screen.height / 2 + scale_height(160), scale_widht(100), scale_height(120)), "Back", text_style))
             {
 
                 ApplicationModel.show_result = true;
@@ -306,7 +305,7 @@ public class show_settings : MonoBehaviour
     {
 
 
-        float km = (float)(GetComponent<game_controller>().distance_covered * 0.001f);
+        float km = GetComponent<game_controller>().distance_covered * 0.001f;
 
         int score = (int)GetComponent<game_controller>().score;
         int overtake = (int)GetComponent<game_controller>().close_overtake;
@@ -320,12 +319,12 @@ public class show_settings : MonoBehaviour
             oppo = (int)GetComponent<game_controller>().distance_opposite_line_overall + string.Empty;
         }
 
-        GUI.DrawTexture(new Rect((int)(Screen.width / 2 - scale_widht(540) / 2), (int)(Screen.height / 2 - scale_height(600) / 2), scale_widht(540), scale_height(600)), circle_white_edge);
+        GUI.DrawTexture(new Rect(Screen.width / 2 - scale_widht(540) / 2, Screen.height / 2 - scale_height(600) / 2, scale_widht(540), scale_height(600)), circle_white_edge);
 
         text_style.fontSize = scale_widht(47);
         text_style.normal.textColor = Color.green;
-        GUI.DrawTexture(new Rect((int)(Screen.width / 2 - (scale_widht(90))), (int)(Screen.height / 2 - (scale_height(250))), scale_widht(180), scale_height(80)), rect_whit_edge);
-        if (GUI.Button(new Rect((int)(Screen.width / 2 - (scale_widht(100))), (int)(Screen.height / 2 - (scale_height(270))), scale_widht(200), scale_height(120)), "Replay", text_style))
+        GUI.DrawTexture(new Rect(Screen.width / 2 - scale_widht(90), Screen.height / 2 - scale_height(250), scale_widht(180), scale_height(80)), rect_whit_edge);
+        if (GUI.Button(new Rect(Screen.width / 2 - scale_widht(100), Screen.height / 2 - scale_height(270), scale_widht(200), scale_height(120)), "Replay", text_style))
         {
             score = 0;
             GetComponent<game_controller>().loading_index = 2;
@@ -337,32 +336,32 @@ public class show_settings : MonoBehaviour
         text_style.normal.textColor = Color.white;
         align_right.fontSize = scale_widht(28);
         align_left.fontSize = scale_widht(28);
-        GUI.DrawTexture(new Rect((int)(Screen.width / 2) - scale_widht(360) / 2, (int)(Screen.height / 2 - ((scale_height(130)))), scale_widht(360), scale_height(4)), circle2);
+        GUI.DrawTexture(new Rect(Screen.width / 2 - scale_widht(360) / 2, Screen.height / 2 - scale_height(130), scale_widht(360), scale_height(4)), circle2);
         text_style.fontSize = scale_widht(28);
-        GUI.Box(new Rect((int)(Screen.width / 2 - (scale_widht(174))), (int)(Screen.height / 2 - scale_height(140)), scale_widht(200), scale_height(120)), "Distance Covered:", align_left);
-        GUI.Box(new Rect((int)(Screen.width / 2 - (scale_widht(10))), (int)(Screen.height / 2 - scale_height(140)), scale_widht(200), scale_height(120)), string.Empty + km.ToString("f2") + "km", align_right);
+        GUI.Box(new Rect(Screen.width / 2 - scale_widht(174), Screen.height / 2 - scale_height(140), scale_widht(200), scale_height(120)), "Distance Covered:", align_left);
+        GUI.Box(new Rect(Screen.width / 2 - scale_widht(10), Screen.height / 2 - scale_height(140), scale_widht(200), scale_height(120)), string.Empty + km.ToString("f2") + "km", align_right);
 
-        GUI.Box(new Rect((int)(Screen.width / 2 - (scale_widht(174))), (int)(Screen.height / 2 - scale_height(80)), scale_widht(200), scale_height(120)), "Close Overtakes:", align_left);
+        GUI.Box(new Rect(Screen.width / 2 - scale_widht(174), Screen.height / 2 - scale_height(80), scale_widht(200), scale_height(120)), "Close Overtakes:", align_left);
         align_right.normal.textColor = Color.green;
-        GUI.Box(new Rect((int)(Screen.width / 2 - (scale_widht(10))), (int)(Screen.height / 2 - scale_height(80)), scale_widht(200), scale_height(120)), "$" + overtake, align_right);
+        GUI.Box(new Rect(Screen.width / 2 - scale_widht(10), Screen.height / 2 - scale_height(80), scale_widht(200), scale_height(120)), "$" + overtake, align_right);
         align_right.normal.textColor = Color.white;
-        GUI.Box(new Rect((int)(Screen.width / 2 - (scale_widht(174))), (int)(Screen.height / 2 - scale_height(20)), scale_widht(200), scale_height(120)), "Opposite line:", align_left);
+        GUI.Box(new Rect(Screen.width / 2 - scale_widht(174), Screen.height / 2 - scale_height(20), scale_widht(200), scale_height(120)), "Opposite line:", align_left);
         align_right.normal.textColor = Color.green;
-        GUI.Box(new Rect((int)(Screen.width / 2 - (scale_widht(10))), (int)(Screen.height / 2 - scale_height(20)), scale_widht(200), scale_height(120)), "$" + oppo, align_right);
+        GUI.Box(new Rect(Screen.width / 2 - scale_widht(10), Screen.height / 2 - scale_height(20), scale_widht(200), scale_height(120)), "$" + oppo, align_right);
 
-        GUI.DrawTexture(new Rect((int)(Screen.width / 2) - scale_widht(380) / 2, (int)(Screen.height / 2 + scale_height(70)), scale_widht(380), scale_height(4)), circle2);
+        GUI.DrawTexture(new Rect(Screen.width / 2 - scale_widht(380) / 2, Screen.height / 2 + scale_height(70), scale_widht(380), scale_height(4)), circle2);
 
         align_right.normal.textColor = Color.green;
 
 
-        GUI.Box(new Rect((int)(Screen.width / 2 - (scale_widht(10))), (int)(Screen.height / 2 + scale_height(40)), scale_widht(200), scale_height(120)), "+$" + score, align_right);
+        GUI.Box(new Rect(Screen.width / 2 - scale_widht(10), Screen.height / 2 + scale_height(40), scale_widht(200), scale_height(120)), "+$" + score, align_right);
         text_style.normal.textColor = Color.yellow;
         text_style.fontSize = scale_widht(32);
 
-        GUI.DrawTexture(new Rect((int)(Screen.width / 2 - scale_widht(110)), (int)(Screen.height / 2 + scale_height(130)), scale_widht(220), scale_height(120)), rect_whit_edge);
+        GUI.DrawTexture(new Rect(Screen.width / 2 - scale_widht(110), Screen.height / 2 + scale_height(130), scale_widht(220), scale_height(120)), rect_whit_edge);
 
 
-        if (GUI.Button(new Rect((int)(Screen.width / 2 - scale_widht(110)), (int)(Screen.height / 2 + scale_height(130)), scale_widht(220), scale_height(120)), "Submit Best:\n" + ApplicationModel.best, text_style))
+        if (GUI.Button(new Rect(Screen.width / 2 - scale_widht(110), Screen.height / 2 + scale_height(130), scale_widht(220), scale_height(120)), "Submit Best:\n" + ApplicationModel.best, text_style))
         {
 
             if (playerName.Equals(string.Empty))
@@ -391,8 +390,8 @@ public class show_settings : MonoBehaviour
         text_style.fontSize = scale_widht(35);
         text_style.normal.textColor = Color.white;
 
-        GUI.DrawTexture(new Rect((int)(scale_widht(110)), (int)(Screen.height - scale_height(135)), scale_widht(200), scale_height(80)), rect_whit_edge);
-        if (GUI.Button(new Rect((int)(scale_widht(110)), (int)(Screen.height - scale_height(135)), scale_widht(200), scale_height(80)), "Main Menu", text_style))
+        GUI.DrawTexture(new Rect(scale_widht(110), Screen.height - scale_height(135), scale_widht(200), scale_height(80)), rect_whit_edge);
+        if (GUI.Button(new Rect(scale_widht(110), Screen.height - scale_height(135), scale_widht(200), scale_height(80)), "Main Menu", text_style))
         {
             Time.timeScale = 1;
             score = 0;
@@ -404,8 +403,8 @@ public class show_settings : MonoBehaviour
         }//cicle_end;
 
         text_style.normal.textColor = Color.green;
-        GUI.DrawTexture(new Rect((int)(scale_widht(110)), (int)(Screen.height - scale_height(240)), scale_widht(200), scale_height(80)), rect_whit_edge);
-        if (GUI.Button(new Rect((int)(scale_widht(110)), (int)(Screen.height - scale_height(240)), scale_widht(200), scale_height(80)), "Replay", text_style))
+        GUI.DrawTexture(new Rect(scale_widht(110), Screen.height - scale_height(240), scale_widht(200), scale_height(80)), rect_whit_edge);
+        if (GUI.Button(new Rect(scale_widht(110), Screen.height - scale_height(240), scale_widht(200), scale_height(80)), "Replay", text_style))
         {
             score = 0;
             GetComponent<game_controller>().loading_index = 2;
@@ -414,8 +413,8 @@ public class show_settings : MonoBehaviour
         }//cicle_end;
 
         text_style.normal.textColor = Color.white;
-        GUI.DrawTexture(new Rect((int)(Screen.width - scale_widht(240)), (int)(Screen.height - scale_height(135)), scale_widht(170), scale_height(80)), rect_whit_edge);
-        if (GUI.Button(new Rect((int)(Screen.width - scale_widht(240)), (int)(Screen.height - scale_height(135)), scale_widht(170), scale_height(80)), "Settings", text_style))
+        GUI.DrawTexture(new Rect(Screen.width - scale_widht(240), Screen.height - scale_height(135), scale_widht(170), scale_height(80)), rect_whit_edge);
+        if (GUI.Button(new Rect(Screen.width - scale_widht(240), Screen.height - scale_height(135), scale_widht(170), scale_height(80)), "Settings", text_style))
         {
             ApplicationModel.show_s = true;
 
@@ -432,7 +431,7 @@ public class show_settings : MonoBehaviour
 
 
         text_style.normal.textColor = Color.white;
-        GUI.DrawTexture(new Rect((int)(Screen.width / 2 - scale_widht(500) / 2), (int)(Screen.height / 2 - scale_height(600) / 2), scale_widht(500), scale_height(600)), circle);
+        GUI.DrawTexture(new Rect(Screen.width / 2 - scale_widht(500) / 2, Screen.height / 2 - scale_height(600) / 2, scale_widht(500), scale_height(600)), circle);
 
         if (quality_set_index == 0)
         {
@@ -450,7 +449,7 @@ public class show_settings : MonoBehaviour
         {
             quality_name = "High";
         }
-        if (GUI.Button(new Rect((int)(Screen.width / 2 - scale_widht(100)), (int)(Screen.height / 2 - scale_height(300) - difference), scale_widht(200), scale_height(120)), "Quality: " + quality_name, text_style))
+        if (GUI.Button(new Rect(Screen.width / 2 - scale_widht(100), Screen.height / 2 - scale_height(300) - difference, scale_widht(200), scale_height(120)), "Quality: " + quality_name, text_style))
         {
             quality_set_index++;
             if (quality_set_index >= 4) quality_set_index = 0;
@@ -458,14 +457,14 @@ public class show_settings : MonoBehaviour
         }  //circle end
 
 
-        GUI.DrawTexture(new Rect((int)(Screen.width / 2) - scale_widht(310) / 2, (int)(Screen.height / 2 - scale_height(205) - difference), scale_widht(310), scale_height(4)), circle2);
+        GUI.DrawTexture(new Rect(Screen.width / 2 - scale_widht(310) / 2, Screen.height / 2 - scale_height(205) - difference, scale_widht(310), scale_height(4)), circle2);
 
         GUIStyle hslider = style.horizontalScrollbar;
-        GUI.Box(new Rect((int)(Screen.width / 2 - scale_widht(100)), (int)(Screen.height / 2 - scale_height(230) - difference), scale_widht(200), scale_height(120)), "View Distance: " + (int)vSbarValue, text_style);
-        vSbarValue = GUI.HorizontalScrollbar(new Rect((int)(Screen.width / 2 - scale_widht(120)), (int)(Screen.height / 2 - scale_height(135) - difference), scale_widht(240), scale_height(30)), vSbarValue, 15, 135, 220, hslider);
+        GUI.Box(new Rect(Screen.width / 2 - scale_widht(100), Screen.height / 2 - scale_height(230) - difference, scale_widht(200), scale_height(120)), "View Distance: " + (int)vSbarValue, text_style);
+        vSbarValue = GUI.HorizontalScrollbar(new Rect(Screen.width / 2 - scale_widht(120), Screen.height / 2 - scale_height(135) - difference, scale_widht(240), scale_height(30)), vSbarValue, 15, 135, 220, hslider);
         GetComponent<Camera>().farClipPlane = vSbarValue;
 
-        GUI.DrawTexture(new Rect((int)(Screen.width / 2) - scale_widht(450) / 2, (int)(Screen.height / 2 - scale_height(100) - difference), scale_widht(450), scale_height(4)), circle2);
+        GUI.DrawTexture(new Rect(Screen.width / 2 - scale_widht(450) / 2, Screen.height / 2 - scale_height(100) - difference, scale_widht(450), scale_height(4)), circle2);
 
 
 
@@ -481,14 +480,14 @@ public class show_settings : MonoBehaviour
         {
             steering_type = "TILT";
         }
-        if (GUI.Button(new Rect((int)(Screen.width / 2 - scale_widht(100)), (int)(Screen.height / 2 - scale_height(120) - difference), scale_widht(200), scale_height(120)), "Steering: " + steering_type, text_style))
+        if (GUI.Button(new Rect(Screen.width / 2 - scale_widht(100), Screen.height / 2 - scale_height(120) - difference, scale_widht(200), scale_height(120)), "Steering: " + steering_type, text_style))
         {
             steering_set_index++;
             if (steering_set_index == 3) steering_set_index = 0;
 
         }//cicle_end;
 
-        GUI.DrawTexture(new Rect((int)(Screen.width / 2) - scale_widht(470) / 2, (int)(Screen.height / 2 - scale_height(20) - difference), scale_widht(470), scale_height(4)), circle2);
+        GUI.DrawTexture(new Rect(Screen.width / 2 - scale_widht(470) / 2, Screen.height / 2 - scale_height(20) - difference, scale_widht(470), scale_height(4)), circle2);
 
 
         if (acc_set_index == 0)
@@ -499,7 +498,7 @@ public class show_settings : MonoBehaviour
         {
             acc_type = "AUTO";
         }
-        if (GUI.Button(new Rect((int)(Screen.width / 2 - scale_widht(100)), (int)(Screen.height / 2 - scale_height(35) - difference), scale_widht(200), scale_height(120)), "Acceleration: " + acc_type, text_style))
+        if (GUI.Button(new Rect(Screen.width / 2 - scale_widht(100), Screen.height / 2 - scale_height(35) - difference, scale_widht(200), scale_height(120)), "Acceleration: " + acc_type, text_style))
         {
             acc_set_index++;
             if (acc_set_index == 2)
@@ -517,7 +516,7 @@ public class show_settings : MonoBehaviour
 
         }//cicle_end;
 
-        GUI.DrawTexture(new Rect((int)(Screen.width / 2 - scale_widht(480) / 2), (int)(Screen.height / 2 + scale_height(70) - difference), scale_widht(480), scale_height(4)), circle2);
+        GUI.DrawTexture(new Rect(Screen.width / 2 - scale_widht(480) / 2, Screen.height / 2 + scale_height(70) - difference, scale_widht(480), scale_height(4)), circle2);
 
         if (isLeft_Handed == 1)
         {
@@ -531,7 +530,7 @@ public class show_settings : MonoBehaviour
         {
             text_style.normal.textColor = Color.gray;
         }
-        if (GUI.Button(new Rect((int)(Screen.width / 2 - scale_widht(100)), (int)(Screen.height / 2 + scale_height(50) - difference), scale_widht(200), scale_height(120)), trffic_type, text_style))
+        if (GUI.Button(new Rect(Screen.width / 2 - scale_widht(100), Screen.height / 2 + scale_height(50) - difference, scale_widht(200), scale_height(120)), trffic_type, text_style))
         {
 
             if (ApplicationModel.level != 1)
@@ -548,11 +547,11 @@ public class show_settings : MonoBehaviour
         }//cicle_end;
 
 
-        GUI.DrawTexture(new Rect((int)(Screen.width / 2) - scale_widht(400) / 2, (int)(Screen.height / 2 + scale_height(150) - difference), scale_widht(400), scale_height(4)), circle2);
+        GUI.DrawTexture(new Rect(Screen.width / 2 - scale_widht(400) / 2, Screen.height / 2 + scale_height(150) - difference, scale_widht(400), scale_height(4)), circle2);
 
         text_style.normal.textColor = Color.green;
         text_style.fontSize = scale_widht(36);
-        if (GUI.Button(new Rect((int)(Screen.width / 2 - scale_widht(100)), (int)(Screen.height / 2 + scale_height(160) - difference), scale_widht(200), scale_height(120)), "OK", text_style))
+        if (GUI.Button(new Rect(Screen.width / 2 - scale_widht(100), Screen.height / 2 + scale_height(160) - difference, scale_widht(200), scale_height(120)), "OK", text_style))
         {
 
             QualitySettings.SetQualityLevel(quality_set_index, true);
@@ -615,9 +614,9 @@ public class show_settings : MonoBehaviour
         text_style.fontSize = scale_widht(44);
 
         text_style.normal.textColor = Color.green;
-        GUI.DrawTexture(new Rect((int)(Screen.width / 2 - scale_widht(470) / 2), (int)(Screen.height / 2 - scale_height(600) / 2), scale_widht(470), scale_height(600)), circle);
+        GUI.DrawTexture(new Rect(Screen.width / 2 - scale_widht(470) / 2, Screen.height / 2 - scale_height(600) / 2, scale_widht(470), scale_height(600)), circle);
 
-        if (GUI.Button(new Rect((int)(Screen.width / 2 - (scale_widht(100))), (int)(Screen.height / 2 - (scale_height(250))), scale_widht(200), scale_height(120)), "RESUME", text_style))
+        if (GUI.Button(new Rect(Screen.width / 2 - scale_widht(100), Screen.height / 2 - scale_height(250), scale_widht(200), scale_height(120)), "RESUME", text_style))
         {
             GetComponent<game_controller>().input_button("continiue");
             ApplicationModel.show_pause_menu = false;
@@ -627,7 +626,7 @@ public class show_settings : MonoBehaviour
 
         GUI.DrawTexture(new Rect(Screen.width / 2 - scale_widht(420) / 2, Screen.height / 2 - scale_height(130), scale_widht(420), scale_height(4)), circle2);
 
-        if (GUI.Button(new Rect((int)(Screen.width / 2 - (scale_widht(100))), (int)(Screen.height / 2 - (scale_height(140))), scale_widht(200), scale_height(120)), "Replay", text_style))
+        if (GUI.Button(new Rect(Screen.width / 2 - scale_widht(100), Screen.height / 2 - scale_height(140), scale_widht(200), scale_height(120)), "Replay", text_style))
         {
 
             ApplicationModel.replay = true;
@@ -637,7 +636,7 @@ public class show_settings : MonoBehaviour
 
         GUI.DrawTexture(new Rect(Screen.width / 2 - scale_widht(460) / 2, Screen.height / 2 - scale_height(30), scale_widht(460), scale_height(4)), circle2);
 
-        if (GUI.Button(new Rect((int)(Screen.width / 2 - (scale_widht(100))), (int)(Screen.height / 2 - scale_height(35)), scale_widht(200), scale_height(120)), "Settings", text_style))
+        if (GUI.Button(new Rect(Screen.width / 2 - scale_widht(100), Screen.height / 2 - scale_height(35), scale_widht(200), scale_height(120)), "Settings", text_style))
         {
             ApplicationModel.show_s = true;
             ApplicationModel.show_pause_menu = false;
@@ -647,7 +646,7 @@ public class show_settings : MonoBehaviour
 
         GUI.DrawTexture(new Rect(Screen.width / 2 - scale_widht(450) / 2, Screen.height / 2 + scale_height(70), scale_widht(450), scale_height(4)), circle2);
 
-        if (GUI.Button(new Rect((int)(Screen.width / 2 - (scale_widht(100))), (int)(Screen.height / 2 + scale_height(70)), scale_widht(200), scale_height(120)), "Main Menu", text_style))
+        if (GUI.Button(new Rect(Screen.width / 2 - scale_widht(100), Screen.height / 2 + scale_height(70), scale_widht(200), scale_height(120)), "Main Menu", text_style))
         {
             GetComponent<game_controller>().fading.color = Color.clear;
             GetComponent<game_controller>().stop_fading = false;
@@ -682,55 +681,53 @@ public class show_settings : MonoBehaviour
         GameObject car = ApplicationModel.car;
 
         int max_power = (int)car.GetComponent<Drivetrain>().maxPower;
-        int speed = (int)car.GetComponent<spcification>().max_speed - 40;
-        int steering = (int)car.GetComponent<spcification>().steering;
+        int speed = car.GetComponent<spcification>().max_speed - 40;
+        int steering = car.GetComponent<spcification>().steering;
         float grip = car.GetComponent<Axles>().frontAxle.forwardGripFactor - 0.6f;
 
-        int maxpower = (int)max_power * width / 1000;
-        int maxSpeed = (int)speed * width / 270;
-        int steeringInt = (int)steering * width / 100;
+        int maxpower = max_power * width / 1000;
+        int maxSpeed = speed * width / 270;
+        int steeringInt = steering * width / 100;
         int grip_int = (int)(grip * width) / 5;
 
-        int current_power = maxpower;
 
+        GUI.Box(new Rect(Screen.width / 2 - scale_widht(280 + width3), Screen.height - scale_height(height + 10), scale_widht(width * 2 + 180), scale_height(135)), string.Empty);
 
-        GUI.Box(new Rect((int)(Screen.width / 2 - scale_widht(280 + width3)), Screen.height - scale_height(height + 10), scale_widht((int)width * 2 + 180), scale_height(135)), string.Empty);
+        GUI.Box(new Rect(Screen.width / 2 - scale_widht(280 + width3), Screen.height - scale_height(height + 10), scale_widht(width * 2 + 180), scale_height(135)), string.Empty);
 
-        GUI.Box(new Rect((int)(Screen.width / 2 - scale_widht(280 + width3)), Screen.height - scale_height(height + 10), scale_widht((int)width * 2 + 180), scale_height(135)), string.Empty);
+        GUI.DrawTexture(new Rect(Screen.width / 2 - scale_widht(width - 30 + width3), Screen.height - scale_height(height), scale_widht(width * 2), scale_height(20)), rectangle);
 
-        GUI.DrawTexture(new Rect((int)(Screen.width / 2 - scale_widht(width - 30 + width3)), Screen.height - scale_height(height), scale_widht(width * 2), scale_height(20)), rectangle);
-
-        GUI.DrawTexture(new Rect((int)(Screen.width / 2 - scale_widht(width - 30 + width3)), Screen.height - scale_height(height), scale_widht((int)maxpower * 2), scale_height(20)), bar);
+        GUI.DrawTexture(new Rect(Screen.width / 2 - scale_widht(width - 30 + width3), Screen.height - scale_height(height), scale_widht(maxpower * 2), scale_height(20)), bar);
         text_style.fontSize = scale_widht(23);
         text_style.normal.textColor = Color.yellow;
 
-        GUI.Box(new Rect((int)(Screen.width / 2 - scale_widht(width + 90 + width3)), Screen.height - scale_height(height), scale_widht(70), scale_height(20)), "Horse Power", text_style);
+        GUI.Box(new Rect(Screen.width / 2 - scale_widht(width + 90 + width3), Screen.height - scale_height(height), scale_widht(70), scale_height(20)), "Horse Power", text_style);
 
-        GUI.DrawTexture(new Rect((int)(Screen.width / 2 - scale_widht(width - 30 + width3)), Screen.height - scale_height(height - 32), scale_widht(width * 2), scale_height(20)), rectangle);
+        GUI.DrawTexture(new Rect(Screen.width / 2 - scale_widht(width - 30 + width3), Screen.height - scale_height(height - 32), scale_widht(width * 2), scale_height(20)), rectangle);
 
-        GUI.DrawTexture(new Rect((int)(Screen.width / 2 - scale_widht(width - 30 + width3)), Screen.height - scale_height(height - 32), scale_widht((int)maxSpeed * 2), scale_height(20)), bar);
+        GUI.DrawTexture(new Rect(Screen.width / 2 - scale_widht(width - 30 + width3), Screen.height - scale_height(height - 32), scale_widht(maxSpeed * 2), scale_height(20)), bar);
         text_style.fontSize = scale_widht(23);
         text_style.normal.textColor = Color.yellow;
 
-        GUI.Box(new Rect((int)(Screen.width / 2 - scale_widht(width + 90 + width3)), Screen.height - scale_height(height - 32), scale_widht(70), scale_height(20)), "Max Speed", text_style);
+        GUI.Box(new Rect(Screen.width / 2 - scale_widht(width + 90 + width3), Screen.height - scale_height(height - 32), scale_widht(70), scale_height(20)), "Max Speed", text_style);
 
 
-        GUI.DrawTexture(new Rect((int)(Screen.width / 2 - scale_widht(width - 30 + width3)), Screen.height - scale_height(height - 64), scale_widht(width * 2), scale_height(20)), rectangle);
+        GUI.DrawTexture(new Rect(Screen.width / 2 - scale_widht(width - 30 + width3), Screen.height - scale_height(height - 64), scale_widht(width * 2), scale_height(20)), rectangle);
 
-        GUI.DrawTexture(new Rect((int)(Screen.width / 2 - scale_widht(width - 30 + width3)), Screen.height - scale_height(height - 64), scale_widht((int)steeringInt * 2), scale_height(20)), bar);
+        GUI.DrawTexture(new Rect(Screen.width / 2 - scale_widht(width - 30 + width3), Screen.height - scale_height(height - 64), scale_widht(steeringInt * 2), scale_height(20)), bar);
         text_style.fontSize = scale_widht(23);
         text_style.normal.textColor = Color.yellow;
 
-        GUI.Box(new Rect((int)(Screen.width / 2 - scale_widht(width + 90 + width3)), Screen.height - scale_height(height - 64), scale_widht(70), scale_height(20)), "Steering", text_style);
+        GUI.Box(new Rect(Screen.width / 2 - scale_widht(width + 90 + width3), Screen.height - scale_height(height - 64), scale_widht(70), scale_height(20)), "Steering", text_style);
 
 
-        GUI.DrawTexture(new Rect((int)(Screen.width / 2 - scale_widht(width - 30 + width3)), Screen.height - scale_height(height - 96), scale_widht(width * 2), scale_height(20)), rectangle);
+        GUI.DrawTexture(new Rect(Screen.width / 2 - scale_widht(width - 30 + width3), Screen.height - scale_height(height - 96), scale_widht(width * 2), scale_height(20)), rectangle);
 
-        GUI.DrawTexture(new Rect((int)(Screen.width / 2 - scale_widht(width - 30 + width3)), Screen.height - scale_height(height - 96), scale_widht((int)grip_int * 2), scale_height(20)), bar);
+        GUI.DrawTexture(new Rect(Screen.width / 2 - scale_widht(width - 30 + width3), Screen.height - scale_height(height - 96), scale_widht(grip_int * 2), scale_height(20)), bar);
         text_style.fontSize = scale_widht(23);
         text_style.normal.textColor = Color.yellow;
 
-        GUI.Box(new Rect((int)(Screen.width / 2 - scale_widht(width + 90 + width3)), Screen.height - scale_height(height - 96), scale_widht(70), scale_height(20)), "Braking", text_style);
+        GUI.Box(new Rect(Screen.width / 2 - scale_widht(width + 90 + width3), Screen.height - scale_height(height - 96), scale_widht(70), scale_height(20)), "Braking", text_style);
 
 
     }
@@ -738,14 +735,10 @@ public class show_settings : MonoBehaviour
 
     int scale_widht(int input)
     {
-        float value = ((Screen.width) * input) / 1366;
-
-        return (int)value;
+        return Screen.width * input / 1366;
     }
     int scale_height(int input)
     {
-        float value = ((Screen.height) * input) / 730;
-
-        return (int)value;
+        return Screen.height * input / 730;
     }
 }
