@@ -235,8 +235,7 @@ public class game_controller : MonoBehaviour
 		horn_sound_source = CreateAudioSource (horn_sound_clip, false, false, new Vector3 (0, 0, 0));
 		overtake_sound = CreateAudioSource (overtake_sound_clip, false, false, new Vector3 (0, 0, 0));
 		overtake_sound.volume = 0.9f;
-		Vector3 temp = car.transform.position;
-		inicial_position_car = temp;
+		inicial_position_car = car.transform.position;
 		temp0 = allParts [0].transform.position;
 		curretn_part = 2;
 		i = 1;
@@ -658,7 +657,7 @@ public class game_controller : MonoBehaviour
 				GUI.Box (new Rect (Screen.width - w140, h345 + extra_offset_type + extra_offset, w130, h40), "Opposite \n Line:", loading_style);
 				loading_style.fontSize = w28;
 				loading_style.normal.textColor = Color.green;
-				GUI.Box (new Rect (Screen.width - w140, h400 + extra_offset_type + extra_offset, w130, h40), "$" + (int)temp_distoppost + string.Empty, loading_style);
+				GUI.Box (new Rect (Screen.width - w140, h400 + extra_offset_type + extra_offset, w130, h40), "$" + temp_distoppost + string.Empty, loading_style);
 			}
 		}
 		if (ApplicationModel.level == 0 && car && !ApplicationModel.show_s && loading_index == 0) 
@@ -916,7 +915,7 @@ public class game_controller : MonoBehaviour
 				t.x = temp.x + x_size / 2;
 				t.z = 3 + t.z;
 				text_3d.transform.position = t;
-				text_3d.transform.LookAt (base.gameObject.transform.position);
+				text_3d.transform.LookAt (gameObject.transform.position);
 				overtake_number_position = distance_covered;
 
 			}
@@ -934,7 +933,7 @@ public class game_controller : MonoBehaviour
 				t.x = temp.x + -x_size / 2;
 				t.z = 3 + t.z;
 				text_3d.transform.position = t;
-				text_3d.transform.LookAt (base.gameObject.transform.position);
+				text_3d.transform.LookAt (gameObject.transform.position);
 				overtake_number_position = distance_covered;
 
 			}
@@ -1572,12 +1571,10 @@ public class game_controller : MonoBehaviour
 	}
 	int scale_widht(int input)
 	{
-		float xx =  Screen.width * input/1366;
-		return (int)xx;
+		return Screen.width * input/1366;
 	}
 	int scale_height(int input)
 	{
-		float xx =  Screen.height  * input/730;
-		return (int)xx;
+		return Screen.height  * input/730;
 	}
 }

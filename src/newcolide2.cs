@@ -111,8 +111,7 @@ public class newcolide2 : MonoBehaviour
         buttonY  = (Screen.height - buttonHeight) / 1;
 		if(GetComponent<CarDynamics>().skidmarks==null && skidmarks)
 				{
-					Skidmarks obj = (Skidmarks)Instantiate(skidmarks, Vector3.zero, Quaternion.identity);
-             	 	GetComponent<CarDynamics>().skidmarks = obj;
+					GetComponent<CarDynamics>().skidmarks = (Skidmarks)Instantiate(skidmarks, Vector3.zero, Quaternion.identity);
 				}
 	}
     private GUIStyle myButtonStyle;
@@ -656,7 +655,6 @@ public class newcolide2 : MonoBehaviour
 
                 if (PlayerPrefs.GetInt("timeLeft1") == 0)
                 {
-                    float s = Mathf.RoundToInt(GameTime - timeLeft);
                     update1 = true;
                     result = Mathf.RoundToInt(GameTime - timeLeft);
                     str = "You have done it in " + Mathf.RoundToInt(GameTime - timeLeft) + "s";
@@ -701,7 +699,6 @@ public class newcolide2 : MonoBehaviour
                 myButtonStyle.hover.textColor = Color.green;
                 if (PlayerPrefs.GetInt("timeLeft2") == 0)
                 {
-                    float s2 = Mathf.RoundToInt(GameTime - timeLeft);
                     update2 = true;
                     result = Mathf.RoundToInt(GameTime - timeLeft);
                     str = "You have done it in " + Mathf.RoundToInt(GameTime - timeLeft) + "s";
@@ -748,7 +745,6 @@ public class newcolide2 : MonoBehaviour
 
                 if (PlayerPrefs.GetInt("timeLeft3") == 0)
                 {
-                    float s3 = Mathf.RoundToInt(GameTime - timeLeft);
                     update3 = true;
                     result = Mathf.RoundToInt(GameTime - timeLeft);
                     str = "You have done it in " + Mathf.RoundToInt(GameTime - timeLeft) + "s";
@@ -1096,13 +1092,11 @@ public class newcolide2 : MonoBehaviour
     }
     private int scale_widht(int input)
     {
-        float X = Screen.width * input / 1366;
-        return (int)X;
+        return Screen.width * input / 1366;
     }
     private int scale_height(int input)
     {
-        float Y = Screen.height * input/ 730;
-        return (int)Y;
+        return Screen.height * input/ 730;
     }
     void load_next_level()
     {
@@ -1283,10 +1277,6 @@ public class newcolide2 : MonoBehaviour
     void Awake()
     {
         ApplicationModel.create_new_car = true;
-    }
-
-    public newcolide2()
-    {
     }
 
 	public GameObject checker;

@@ -93,7 +93,7 @@ public class traffic_car : MonoBehaviour {
 		randoms =new int[50];
 		inicial_Car_on_road = number_of_road_car;
 		
-		for (int i=0; i<50; i++) {
+		for (int i=0; i<randoms.Length; i++) {
 			int random = UnityEngine.Random.Range(1,5);
 			if (random!=prev_random) 
 			{
@@ -108,9 +108,9 @@ public class traffic_car : MonoBehaviour {
 
 	
 		// Horn sensor: a 1 by 1 by 9 trigger box, moved every frame by triger.
-		GameObject obj = new GameObject("for_horn");
-		obj.AddComponent<triger>().enabled=true;
-		m_Collider = obj.gameObject.AddComponent<BoxCollider>();
+		GameObject horn_sensor = new GameObject("for_horn");
+		horn_sensor.AddComponent<triger>().enabled=true;
+		m_Collider = horn_sensor.gameObject.AddComponent<BoxCollider>();
 		
 		// Set collider size and position
 		m_Collider.transform.localPosition = new Vector3(0F,0F,9);
@@ -201,8 +201,7 @@ public class traffic_car : MonoBehaviour {
 	/// Builds the background cars once, then unpauses and hides the menu.
 	/// </summary>
 	public void  inicialize_first(){
-		int s = car.GetComponent<MobileCarController>().number;
-		choosed_car_number = s;
+		choosed_car_number = car.GetComponent<MobileCarController>().number;
 		create_only_cars_to_play = false;
 
 		if (!remaining_created) {
@@ -561,8 +560,7 @@ public void create_all_cars(){
 /// 0.2 to 6.2.
 /// </summary>
 bool checkRow(float x,float y,float z,float radious){
-	bool check =  Physics.CheckSphere(new Vector3(x,y,z),radious);
-	return check;
+	return Physics.CheckSphere(new Vector3(x,y,z),radious);
 }
 
 	/// <summary>
